@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class DoctoreWeapon : Ranged
+{
+    public Transform[] Attack1;
+    public Transform[] Attack2;
+    public Transform[] Attack3;
+
+    public void DoctoreAttack(int _type, DIRECTION _dir)
+    {
+        Transform[] tempArray = null;
+
+        // Any _type other than 0-2 leaves tempArray null.
+        switch(_type)
+        {
+            case 0:
+
+                tempArray = this.Attack1;
+            
+                break;
+
+            case 1:
+                
+                tempArray = this.Attack2;
+
+                break;
+
+            case 2:
+
+                tempArray = this.Attack3;
+
+                break;
+        }
+
+        for(int i = 0; i < tempArray.Length; i++)
+        {
+            this.SpawnBullet(tempArray[i], _dir);
+        }
+    }
+
+    private void SpawnBullet(Transform _point, DIRECTION _dir)
+    {
+        //instantiate the bullet
+        Quaternion newRot;
+        int dirInt = 0;
+
+        if(_dir == DIRECTION.left)
+        {
+            dirInt = -1;
+
+            // A spawn point's z angle is mirrored as 180 - z when facing left, so the angled
+            // spread flips horizontally.
+            newRot = Quaternion.Euler(_point.localEulerAngles.x, _point.localEulerAngles.y, 180 - _point.localEulerAngles.z);
+        }
+        else
+        {
+            newRot = Quaternion.Euler(_point.localEulerAngles.x, _point.localEulerAngles.y, _point.localEulerAngles.z);
+            dirInt = 1;
+        }
+
+        GameObject bullet = null;
+
+        bullet = Instantiate(this.projectile, _point.position, newRot) as GameObject;
+
+        //fake the forward, because we are using local rotation coordinat system.
+        Vector2 force = new Vector2(bullet.transform.right.x, bullet.transform.right.y);
+        
+        bullet.GetComponent<Rigidbody2D>().AddForce(force * this.bulletSpeed);
+
+        //get the projectile
+        Projectile projectile = bullet.GetComponent<Projectile>();
+        // Each bullet takes this weapon's current level damage when it spawns.
+        projectile.AppendWeaponBaseDamage(this.GetDamage());
+        projectile.parentWeapon = this;
+
+    } //SpawnBullet()
+
+} //class
