@@ -118,19 +118,6 @@ public enum Controls
 	movement,rotation,jump,melee,oneHanded,twoHanded
 }
 
-/// <summary>
-/// Member order sets the integer values, so insert only at the end.
-/// </summary>
-public enum Buttons
-{
-	right,left,movement,jump,melee,oneHanded,oneHandedHold,twoHanded,twoHandedHold,interact
-}
-// Mobile Controls
-
-public enum TOUCHJOYSTICK{
-	left,right,up,down,button1,button2,button3,button4
-}
-
 //Survival
 [System.Serializable] public struct WaveEnemyData{
 	public Enemy enemy;

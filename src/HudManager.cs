@@ -114,7 +114,7 @@ public class HudManager : MonoBehaviour
 				twoHandedWeaponHudContainer.SetActive(false);
 		}
 		
-		if(gameManager.mode == MODE.twoHanded){
+		if(gameManager.mode == MODE.twohanded){
 			if(dualWeaponHudContainer.activeSelf)
 				dualWeaponHudContainer.SetActive(false);
 			

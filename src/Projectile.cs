@@ -65,7 +65,7 @@ public class Projectile : MonoBehaviour
     {
         // Ray-detected projectiles have their own collider turned off so they do not also hit
         // through OnTriggerEnter2D.
-        if(this.BulletColDetection != BULLETCOLDETECTIONTYPE.none && this.collider2D != null)
+        if(this.BulletColDetection != BULLETCOLDETECTIONTYPE.OnTriggerEnter && this.collider2D != null)
         {
             //start the collider only for specific pojectile type
             this.collider2D.enabled = false;
@@ -122,7 +122,7 @@ public class Projectile : MonoBehaviour
         RaycastHit2D hit;
 
         //type none are bullets that has their own collider attached
-        if (this.BulletColDetection == BULLETCOLDETECTIONTYPE.none)
+        if (this.BulletColDetection == BULLETCOLDETECTIONTYPE.OnTriggerEnter)
         {
             return;
         }
