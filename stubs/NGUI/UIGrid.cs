@@ -17,7 +17,7 @@ public class UIGrid : MonoBehaviour
 				continue;
 			int column = maxPerLine > 0 ? index % maxPerLine : 0;
 			int row = maxPerLine > 0 ? index / maxPerLine : index;
-			child.localPosition = new Vector3(cellWidth * column, -cellHeight * row, child.localPosition.z);
+			child.localPosition = new Vector3(cellWidth * column, cellHeight * -row, child.localPosition.z);
 			index++;
 		}
 	}
