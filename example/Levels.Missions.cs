@@ -23,8 +23,8 @@ public static partial class Levels
 
 		// left: breakables, key, safe house, teleport door A
 		PotsAt(-3f);
-		SoulStoneAt(-5f);
-		SoulStoneRegenAt(-7f, "Mission1Stone");
+		SoulStoneAt<SoulStone>("SoulStone", -5f);
+		SoulStoneAt<SoulStoneRegen>("SoulStoneRegen", -7f).uniqueName = "Mission1Stone";
 		BarrelAt(-9f);
 		WorldKeyAt(-11f);
 		SafeHouseAt(-15f);
@@ -178,28 +178,15 @@ public static partial class Levels
 		return pots;
 	}
 
-	static SoulStone SoulStoneAt(float x)
+	// A soul stone gives souls on every hit; the regenerating one saves its health under its name.
+	static T SoulStoneAt<T>(string name, float x) where T : SoulStone
 	{
-		GameObject go = Breakable("SoulStone", x, MissionGround + 1f, 1f, 2f);
-		SoulStone stone = go.AddComponent<SoulStone>();
+		GameObject go = Breakable(name, x, MissionGround + 1f, 1f, 2f);
+		T stone = go.AddComponent<T>();
 		stone.health = 3;
 		stone.souls = 2;
-		stone.visualPerDamagePercent = DamageLooks("SoulStone");
-		stone.deathParticle = Particle("SoulStoneDeath", go);
-		stone.soulSpawner = Spawner(go);
-		return stone;
-	}
-
-	static SoulStoneRegen SoulStoneRegenAt(float x, string uniqueName)
-	{
-		GameObject go = Breakable("SoulStoneRegen", x, MissionGround + 1f, 1f, 2f);
-		SoulStoneRegen stone = go.AddComponent<SoulStoneRegen>();
-		stone.uniqueName = uniqueName;
-		stone.minutesToRegrow = 60f;
-		stone.health = 3;
-		stone.souls = 2;
-		stone.visualPerDamagePercent = DamageLooks("SoulStoneRegen");
-		stone.deathParticle = Particle("SoulStoneRegenDeath", go);
+		stone.visualPerDamagePercent = DamageLooks(name);
+		stone.deathParticle = Particle(name + "Death", go);
 		stone.soulSpawner = Spawner(go);
 		return stone;
 	}
@@ -300,15 +287,13 @@ public static partial class Levels
 
 	static Zombie ZombieEnemy(string name, bool armor, bool shield)
 	{
-		BoxCollider2D trigger;
-		return EnemyBody<Zombie>(name, null, armor, shield, out trigger);
+		return EnemyBody<Zombie>(name, null, armor, shield, out _);
 	}
 
 	// A zombie with a pole arm: its trigger hurts the hero while he stands in front of it.
 	static Zombie PolearmEnemy(string name, bool armor, bool shield)
 	{
-		BoxCollider2D trigger;
-		Zombie z = EnemyBody<Zombie>(name, null, armor, shield, out trigger);
+		Zombie z = EnemyBody<Zombie>(name, null, armor, shield, out _);
 		GameObject pole = Obj("Polearm", z.gameObject, 1.6f, 0.2f);
 		Box(pole, 2f, 0.3f, true);
 		SetSprite(pole, "Polearm");
@@ -321,9 +306,8 @@ public static partial class Levels
 
 	static ZombieBomb BombEnemy(string name)
 	{
-		BoxCollider2D trigger;
-		ZombieBomb b = EnemyBody<ZombieBomb>(name, null, false, false, out trigger);
-		b.bombLayerMask = (1 << L("Player")) | (1 << L("Enemy"));
+		ZombieBomb b = EnemyBody<ZombieBomb>(name, null, false, false, out _);
+		b.bombLayerMask = Mask("Player", "Enemy");
 		CameraShakeSettings shake = new CameraShakeSettings();
 		shake.cameraShakeIntensity = 0.3f;
 		shake.cameraShakeDecay = 1f;
@@ -335,8 +319,8 @@ public static partial class Levels
 		return b;
 	}
 
-	// Doctore under his group object (DestroyOnDemand), with two teleport points beside him.
-	// Returns the group; its position is the ground point under Doctore.
+	// Doctore under his group object (DestroyOnDemand), with teleport points on either side of him
+	// and at his start. Returns the group; its position is the ground point under Doctore.
 	static GameObject DoctoreEnemy(string name)
 	{
 		GameObject group = Obj(name + "Group");
@@ -427,7 +411,7 @@ public static partial class Levels
 		T p = go.AddComponent<T>();
 		p.bulletTarget = Projectile.BULLETTARGET.player;
 		p.BulletColDetection = BULLETCOLDETECTIONTYPE.OnTriggerEnter;
-		p.collisionLayers = (1 << L("Player")) | (1 << L("Collidable"));
+		p.collisionLayers = Mask("Player", "Collidable");
 		p.destroyDistance = 20f;
 		p.bloodParticle = ParticleFx(name + "Blood");
 		p.wallHitParticle = ParticleFx(name + "WallHit");
@@ -557,7 +541,7 @@ public static partial class Levels
 		e.aggroHSpeedG = 4f;
 		e.slowHSpeedG = 1f;
 		e.meleeAttackDelay = 1f;
-		e.TriggerLayers = (1 << L("Enemy")) | (1 << L("EnemyStunned")) | (1 << L("Collidable")) | (1 << L("Player"));
+		e.TriggerLayers = Mask("Enemy", "EnemyStunned", "Collidable", "Player");
 
 		// the rays start just outside the body, in front of it (local x flips with the facing)
 		e.feetRayStart = PointChild("FeetRayStart", go, 0.6f, -0.8f);
@@ -613,7 +597,8 @@ public static partial class Levels
 	// ============================== boss ==============================
 
 	// The boss's controller: asleep until WakeUp, then Idle; Ranged fires Shoot three times by
-	// events and goes back on EndShooting; Melee; Stunned (Stun) with StunnedHit; Hit; Death.
+	// events and goes back on EndShooting; Melee; Stunned (Stun), which a hit ends through
+	// StunnedHit; Hit; Death.
 	static AnimatorController BossController()
 	{
 		return new AnimatorController("BossTrex")
@@ -624,8 +609,8 @@ public static partial class Levels
 			.State("Ranged", 2.2f)
 			.State("Melee", 1f)
 			.State("Stunned", 3f)
-			.State("StunnedHit", 0.3f)
-			.State("Hit", 0.3f)
+			.State("StunnedHit", 0.5f)
+			.State("Hit", 0.2f)
 			.State("Death", 3f)
 			.Transition("*", "Death", "Death")
 			.Transition("Sleeping", "WakeUp", "WakeUp")
@@ -642,7 +627,7 @@ public static partial class Levels
 			.Transition("Ranged", "Idle", "EndShooting")
 			.Transition("Melee", "Idle", "exit")
 			.Transition("Stunned", "StunnedHit", "StunnedHit")
-			.Transition("StunnedHit", "Stunned", "exit")
+			.Transition("StunnedHit", "Idle", "exit")
 			.Transition("Stunned", "Idle", "exit")
 			.Event("Ranged", 0.5f, "Shoot", null)
 			.Event("Ranged", 1.1f, "Shoot", null)
@@ -688,7 +673,7 @@ public static partial class Levels
 		boss.meleeRange = PointChild("MeleeRange", go, -4f, ground + 1f);
 		boss.meleePoint1 = PointChild("MeleePoint1", go, -4.5f, ground);
 		boss.meleePoint2 = PointChild("MeleePoint2", go, -1.4f, ground + 3f);
-		boss.meleeLayerMask = 1 << L("Player");
+		boss.meleeLayerMask = Mask("Player");
 		boss.bullet = SeekerPrefab();
 		boss.bulletSpawnPoint = PointChild("BulletSpawnPoint", go, -2f, 1.5f);
 

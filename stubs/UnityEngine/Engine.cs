@@ -421,7 +421,7 @@ namespace UnityEngine
 			Object o = value as Object;
 			if (o != null) { Object m; return map.TryGetValue(o, out m) ? m : o; }
 			Type t = value.GetType();
-			if (t.IsPrimitive || t.IsEnum || value is string || t.Namespace == "UnityEngine") return value;
+			if (t.IsPrimitive || t.IsEnum || value is string || (t.IsValueType && t.Namespace == "UnityEngine")) return value;
 			Array arr = value as Array;
 			if (arr != null)
 			{
