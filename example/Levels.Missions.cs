@@ -62,8 +62,9 @@ public static partial class Levels
 	// "1003": the survival base stands between the hero and the spawn points on the right.
 	static void Survival()
 	{
-		Common("Survival", 0f, MissionGround);
+		GameManager gm = Common("Survival", 0f, MissionGround);
 		MissionFloor(-10f, 24f);
+		SurvivalView(gm);
 
 		GameObject announce = Obj("WaveAnnouncement");
 		HUDText announceText = announce.AddComponent<HUDText>();
@@ -108,6 +109,44 @@ public static partial class Levels
 		SurvivalBase sb = baseGo.AddComponent<SurvivalBase>();
 		sb.health = 300;
 		sb.visualPerDamagePercent = new EnemyEnviromentDamageStats[0];
+	}
+
+	// The survival view: a sky kept behind the game camera, hills that follow the hero at a
+	// quarter of his pace, and a hero cam shown in a box at the top right of the screen.
+	static void SurvivalView(GameManager gm)
+	{
+		GameObject sky = Obj("Sky");
+		SetSprite(sky, "Sky");
+		SetSortingLayer skyLayer = sky.AddComponent<SetSortingLayer>();
+		skyLayer.sortingLayerName = "Background";
+		skyLayer.sortingOrder = -2;
+		Transform skyAnchor = Obj("SkyAnchor", gm.cameraGame.gameObject).transform;
+		skyAnchor.localPosition = new Vector3(0f, 0f, 10f);
+		sky.AddComponent<SetPositionToTarget>().target = skyAnchor;
+
+		GameObject hills = Obj("Hills", null, 0f, 4f);
+		SetSprite(hills, "Hills");
+		SetSortingLayer hillsLayer = hills.AddComponent<SetSortingLayer>();
+		hillsLayer.sortingLayerName = "Background";
+		hillsLayer.sortingOrder = -1;
+		BackgroundParallaxAlt parallax = hills.AddComponent<BackgroundParallaxAlt>();
+		parallax.delay = 4f;
+		parallax.followCam = true;
+
+		GameObject heroCamGo = Obj("HeroCam");
+		heroCamGo.transform.position = new Vector3(0f, 1f, -10f);
+		Camera heroCam = heroCamGo.AddComponent<Camera>();
+		heroCam.cullingMask = Mask(Layers.player);
+		heroCam.depth = 2;
+		CameraFollowAlt follow = heroCamGo.AddComponent<CameraFollowAlt>();
+		follow.distance = 10f;
+		follow.height = 1f;
+		UIViewport viewport = heroCamGo.AddComponent<UIViewport>();
+		GameObject uiRoot = gm.cameraUI.transform.parent.gameObject;
+		viewport.sourceCamera = gm.cameraUI;
+		viewport.topLeft = Obj("HeroCamTopLeft", uiRoot, 240f, 220f).transform;
+		viewport.bottomRight = Obj("HeroCamBottomRight", uiRoot, 380f, 120f).transform;
+		viewport.fullSize = 5f;		// the game camera's size, so the hero is drawn at the same scale
 	}
 
 	// ============================== level pieces ==============================
@@ -598,7 +637,7 @@ public static partial class Levels
 
 	// The boss's controller: asleep until WakeUp, then Idle; Ranged fires Shoot three times by
 	// events and goes back on EndShooting; Melee; Stunned (Stun), which a hit ends through
-	// StunnedHit; Hit; Death.
+	// StunnedHit; Hit; Death. Melee switches the jaws' collider on for its bite.
 	static AnimatorController BossController()
 	{
 		return new AnimatorController("BossTrex")
@@ -631,7 +670,9 @@ public static partial class Levels
 			.Transition("Stunned", "Idle", "exit")
 			.Event("Ranged", 0.5f, "Shoot", null)
 			.Event("Ranged", 1.1f, "Shoot", null)
-			.Event("Ranged", 1.7f, "Shoot", null);
+			.Event("Ranged", 1.7f, "Shoot", null)
+			.Property("Melee", 0.4f, "BossMelee", typeof(Collider2D), true)		// the swing's bite
+			.Property("Melee", 0.7f, "BossMelee", typeof(Collider2D), false);
 	}
 
 	// BossTrex faces left: his body blocks the way to the door until he dies; the hero is in his
@@ -691,9 +732,9 @@ public static partial class Levels
 		boss.soulSpawner = Spawner(go);
 		boss.bossDoor = door;
 
-		// the jaws: bite once when the hero first walks into them
+		// the jaws: the Melee state switches them on for its bite, which hurts the hero once
 		GameObject jaws = Obj("BossMelee", go, -2f, ground + 1f);
-		Box(jaws, 1f, 2f, true);
+		Box(jaws, 1f, 2f, true).enabled = false;
 		jaws.AddComponent<BossMelee>().parent = boss;
 		return boss;
 	}

@@ -150,6 +150,7 @@ public static partial class Levels
 		// Menu panels: the pause button shows the pause menu, whose buttons resume or run the
 		// developer commands.
 		GameObject pauseMenu = Obj("PauseMenu", uiRoot);
+		Add<UILabel>("PauseTitle", pauseMenu).text = "Pause Menu";
 		MenuCommands pause = Add<MenuCommands>("PauseButton", gameHud, 360, 200);
 		pause.showWindow = new[] { pauseMenu };
 		pause.hideWindow = new GameObject[0];
@@ -197,7 +198,7 @@ public static partial class Levels
 		GameObject block = Obj("DoorBlock", worldDoor.gameObject, 0, 1);
 		block.layer = L(Layers.collidable);
 		worldDoor.doorCollider = Box(block, 1, 4);
-		worldDoor.locks = new[] { Obj("Lock1", worldDoor.gameObject, 0, 1), Obj("Lock2", worldDoor.gameObject, 0, 2) };
+		worldDoor.locks = new[] { Obj("Lock1", worldDoor.gameObject, 0, 1) };		// one lock per world key: 1001 holds the only one
 		Solid("WallRight", 34, 3, 1, 6);
 	}
 
@@ -408,8 +409,10 @@ public static partial class Levels
 		hud.hdEffects = Obj("HDEffects", uiRoot);
 		hud.hdEffects.SetActive(false);
 		hud.gameoverHud = Obj("GameOverMenu", uiRoot);
+		Add<UILabel>("GameOverTitle", hud.gameoverHud).text = "Game Over";
 		hud.gameoverHud.SetActive(false);
 		hud.noMoreWorldsYet = Obj("NoMoreWorldsYet", uiRoot);
+		Add<UILabel>("NoMoreWorldsTitle", hud.noMoreWorldsYet).text = "No more worlds yet";
 		hud.noMoreWorldsYet.SetActive(false);
 
 		// The shop window; the hub fills in its list. Its back button closes it again.
@@ -532,7 +535,7 @@ public static partial class Levels
 	static void Weapons(GameManager gm)
 	{
 		Melee saber = WeaponPrefab<Melee>("Saber", WEAPONTYPE.melee, "Saber", 0, 30, 20, 0.4f, 0, 0);
-		saber.collisionLayers = Mask("Enemy", "EnemyStunned", "Default");
+		saber.collisionLayers = Mask("Enemy", "EnemyStunned");		// enemies, breakables and the boss
 		saber.bloodParticle = ParticleFx("Blood");
 		saber.armorParticleL = ParticlePrefab("ArmorHitL");
 		saber.armorParticleR = ParticlePrefab("ArmorHitR");
@@ -578,7 +581,9 @@ public static partial class Levels
 		{
 			WeaponSkin skin = Add<WeaponSkin>(name + "Mk" + (mk + 1), go);
 			skin.parent = w;
-			Box(skin.gameObject, 1f, 0.4f, true).enabled = false;    // switched on by the close-combat events
+			BoxCollider2D reach = Box(skin.gameObject, 1.2f, 0.4f, true);	// switched on by the close-combat events;
+			reach.offset = new Vector2(0.4f, 0f);		// from the hand it reaches past the CQC line's end (1.2)
+			reach.enabled = false;
 			w.mkStatsPerLevel[mk] = new WeaponMkData
 			{
 				mkLevelReq = mk * 2, mkWeaponSprite = Blank(skin.name), mkWeaponSkin = skin,

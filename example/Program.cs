@@ -14,6 +14,7 @@ public static class Program
 
 	static readonly string[] ButtonNames = { "Jump", "Melee", "Onehanded", "Twohanded" };
 	static readonly Dictionary<UILabel, string> labelTexts = new Dictionary<UILabel, string>();
+	static GameObject selected;		// the NGUI selection last printed
 
 	public static int Main(string[] args)
 	{
@@ -167,7 +168,7 @@ public static class Program
 		return null;
 	}
 
-	// One line: level, hero, money, ammo, mode, then what changed or was fired since the last line.
+	// One line: level, hero, money, ammo, mode, weapons (name and level), then what changed or was fired since the last line.
 	public static string Status()
 	{
 		CultureInfo inv = CultureInfo.InvariantCulture;
@@ -185,6 +186,18 @@ public static class Program
 			if (gm.currentOneHanded != null && gm.currentTwoHanded != null)
 				parts.Add("ammo " + gm.currentOneHanded.currentAmmountOfBullets + "/" + gm.currentTwoHanded.currentAmmountOfBullets);
 			parts.Add("mode " + gm.mode);
+			if (gm.currentMelee != null && gm.currentOneHanded != null && gm.currentTwoHanded != null)
+				parts.Add("weapons " + string.Join(", ", new Weapon[] { gm.currentMelee, gm.currentOneHanded, gm.currentTwoHanded }.Select(w => w.weaponName + " " + w.weaponLevel)));
+			if (gm.isPlayerInSafehouse)
+				parts.Add("in safe house");
+		}
+		if (Time.timeScale == 0f)
+			parts.Add("paused");
+		if (UICamera.selectedObject != selected)
+		{
+			selected = UICamera.selectedObject;
+			if (selected != null)
+				parts.Add("selected " + selected.name);
 		}
 
 		List<string> changed = new List<string>();
@@ -203,11 +216,33 @@ public static class Program
 		Add(parts, "sound", MasterAudio.Fired);
 		Add(parts, "ga", GA.Events);
 		Add(parts, "log", Engine.Log.Select(l => l.Split('\n')[0].Trim()));
+		string view = View();
+		if (view != null && view != lastView)
+			parts.Add(view);
+		lastView = view;
 		HUDText.Shown.Clear();
 		MasterAudio.Fired.Clear();
 		GA.Events.Clear();
 		Engine.Log.Clear();
 		return string.Join(" | ", parts);
+	}
+
+	// The game camera's view (position, zoom, tilt) and the parallax background's x, printed when they change.
+	static string lastView;
+	static string View()
+	{
+		Camera cam = Camera.main;
+		if (cam == null)
+			return null;
+		Func<float, string> f = v => (Math.Round(v, 1) + 0.0).ToString("0.0", CultureInfo.InvariantCulture);
+		float tilt = (cam.transform.eulerAngles.z + 180f) % 360f - 180f;
+		string view = "cam " + f(cam.transform.position.x) + "," + f(cam.transform.position.y) + " size " + f(cam.orthographicSize);
+		if (Math.Abs(tilt) >= 0.05f)
+			view += " tilt " + f(tilt);
+		UnityEngine.Object[] backgrounds = UnityEngine.Object.FindObjectsOfType(typeof(BackgroundParallaxAlt));
+		if (backgrounds.Length > 0)
+			view += " bg " + f(((Component)backgrounds[0]).transform.position.x);
+		return view;
 	}
 
 	// "title a, b x3": repeated items are counted, in the order they first came.

@@ -69,7 +69,7 @@ public class CameraFollow : MonoBehaviour
         // The camera closes xSmooth*deltaTime of the gap per frame. E.g. 8 * 0.016 = 0.128, so
         // about 13% at 60 fps. Lerp clamps the factor at 1, so it snaps on frames longer than 1/8
         // s.
-        targetX = Mathf.Lerp (transform.position.x, playerTracker.position.x, xSmooth * Time.deltaTime);
+        targetX = Mathf.Lerp (transform.position.x, playerTracker.position.x + currentXOffset, xSmooth * Time.deltaTime);
         // yOffset keeps the camera above the player rather than centred on it.
         targetY = Mathf.Lerp(transform.position.y, playerTracker.position.y + yOffset, ySmooth * Time.deltaTime);
 

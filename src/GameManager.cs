@@ -628,9 +628,7 @@ public class GameManager : MonoBehaviour
 
     public void RemoveMoney(int _ammount)
     {
-        // The amount is added here as well, so callers must pass a negative value to take money
-        // away.
-        PlayerPrefs.SetInt("Souls", PlayerPrefs.GetInt("Souls") + _ammount);
+        PlayerPrefs.SetInt("Souls", PlayerPrefs.GetInt("Souls") - _ammount);
         money = PlayerPrefs.GetInt("Souls");
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Animator and animator controllers (the engine is not in this
 // repository): parameters kept by name hash, and per layer a small state machine with timed states,
-// transitions on parameter conditions or at a state's end, and animation events sent with SendMessage.
+// transitions on parameter conditions or at a state's end, animation events sent with SendMessage, and
+// property curves that switch a child's Behaviour on or off.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -76,6 +77,15 @@ namespace UnityEngine
 		public AnimatorController Event(string stateName, float time, string method, object arg = null)
 		{
 			Current.Find(stateName).events.Add(new KeyValuePair<float, KeyValuePair<string, object>>(time, new KeyValuePair<string, object>(method, arg)));
+			return this;
+		}
+
+		/// <summary>A clip's property curve: at that time in the state, sets enabled on the Behaviour of that type
+		/// on the animator's child of that name (e.g. a collider a swing switches on and off).</summary>
+		public AnimatorController Property(string stateName, float time, string childName, Type type, bool enabled)
+		{
+			Action<Transform> set = t => { Transform child = t.Find(childName); if (child != null) ((Behaviour)child.GetComponent(type)).enabled = enabled; };
+			Current.Find(stateName).events.Add(new KeyValuePair<float, KeyValuePair<string, object>>(time, new KeyValuePair<string, object>(null, set)));
 			return this;
 		}
 	}
@@ -156,7 +166,8 @@ namespace UnityEngine
 				stateTime[i] += dt;
 				foreach (var e in s.events)
 					if (Crossed(before, stateTime[i], e.Key, s.length))
-						gameObject.SendMessage(e.Value.Key, e.Value.Value);
+						if (e.Value.Key == null) ((Action<Transform>)e.Value.Value)(transform);
+						else gameObject.SendMessage(e.Value.Key, e.Value.Value);
 				if (destroyed || current == null) return;
 				foreach (AnimatorController.TransitionNode t in c.layers[i].transitions)
 				{
