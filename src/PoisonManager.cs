@@ -39,4 +39,37 @@ public class PoisonManager : MonoBehaviour {
             gameManager.hudManager.poisonBar.transform.parent.gameObject.SetActive(false);
         }
 	}
+
+    void Update ()
+    {
+        // Poison builds up only in crystal levels, and the safe house draws it back out.
+        if(!gameManager.isCrystalGamePlayEnabled)
+            return;
+
+        if(gameManager.isPlayerInSafehouse)
+            currentPoisonLevel -= safeHouseHealSpeed * Time.deltaTime;
+        else
+            currentPoisonLevel += poisoningSpeed * Time.deltaTime;
+        currentPoisonLevel = Mathf.Clamp(currentPoisonLevel, 0f, maxPoison);
+
+        gameManager.hudManager.poisonBar.transform.parent.gameObject.SetActive(currentPoisonLevel > 0f);
+        gameManager.hudManager.poisonBar.width = Mathf.RoundToInt(maxPoisonBarWidth * currentPoisonLevel / maxPoison);
+        player.poisonParticle.emissionRate = poisonParticleMaxRate * currentPoisonLevel / maxPoison;
+
+        // Fully poisoned, the hero takes poisonDamage every damageTimeMin to damageTimeMax seconds.
+        if(currentPoisonLevel >= maxPoison)
+        {
+            damageTimer += Time.deltaTime;
+            if(damageTimer >= damageTime)
+            {
+                player.Hurt(poisonDamage);
+                damageTimer = 0f;
+                damageTime = Random.Range(damageTimeMin, damageTimeMax);
+            }
+        }
+        else
+        {
+            damageTimer = 0f;
+        }
+    }
 }

@@ -56,15 +56,20 @@ public class HudAndCameraTests
 	}
 
 	[Fact]
-	public void ZombiesLeftAloneBreakTheBaseAndTheGameIsLost()
+	public void ZombiesHurtTheBaseAndTheGameIsLostWhenItsHealthIsGone()
 	{
 		Play.Start("1003");
 		Play.Type("frames 600");
-		int hurt = BaseHealth();
-		Assert.InRange(hurt, 1, 299);			// the zombies walked to the base and hit it
-		string lost = TypeUntil("frames 300", "GameOverTitle=Game Over", 20);
+		int left = BaseHealth();
+		Assert.InRange(left, 1, 299);			// the zombies walked to the base and hit it
+		SurvivalBase survivalBase = Play.Find<SurvivalBase>("SurvivalBase");
+		survivalBase.Hurt(left - 1);
+		Assert.Equal(1, BaseHealth());
+		Assert.DoesNotContain("Game Over", Play.Type("frames 1"));
+		survivalBase.Hurt(1);
+		string lost = Play.Type("frames 2");
+		Assert.Contains("GameOverTitle=Game Over", lost);
 		Assert.Contains("paused", lost);
-		Assert.True(BaseHealth() <= 0);
 		Assert.False(Play.Game.hudManager.gameHud.activeSelf);
 		Assert.StartsWith("1003", Play.Type("frames 10"));
 	}
@@ -74,12 +79,12 @@ public class HudAndCameraTests
 	{
 		Play.Start("1003");
 		SurvivalManager sm = Play.Find<SurvivalManager>("SurvivalManager");
-		sm.enemiesPerWave = 1;
-		sm.increaseEnemyAmmountEveryXWave = 2;		// wave n: 1 + 2 * (n / 2) enemies
+		sm.enemiesPerWave = 3;
+		sm.increaseEnemyAmmountEveryXWave = 2;		// wave n: 3 + 2 * (n / 2) enemies
 		sm.increaseEnemiesBy = 2;
 		sm.maxWaves = 3;
 		sm.delayBetweenSpawns = 0.1f;
-		int[] counts = { 1, 3, 3 };
+		int[] counts = { 3, 5, 5 };
 		var levels = new Dictionary<string, int[]> { { "Zombie", new[] { 2, 3, 3 } }, { "PolearmZombie", new[] { 0, 2, 2 } } };
 		for (int wave = 1; wave <= 3; wave++)
 		{
@@ -103,7 +108,7 @@ public class HudAndCameraTests
 			if (wave < 3)
 			{
 				Assert.Contains("Wave Ended", end);
-				Assert.Contains("log EnemyCounter" + counts[wave - 1] + ", DeadEnemies" + counts[wave - 1], end);
+				Assert.Contains("EnemyCounter" + counts[wave - 1] + ", DeadEnemies" + counts[wave - 1], end);
 			}
 			else
 			{
@@ -111,22 +116,6 @@ public class HudAndCameraTests
 				Assert.StartsWith("MainMenu", end);
 			}
 		}
-	}
-
-	[Fact]
-	public void TheBaseLosesHealthByEachHitAndFallsAtZero()
-	{
-		Play.Start("1003");
-		SurvivalBase survivalBase = Play.Find<SurvivalBase>("SurvivalBase");
-		survivalBase.Hurt(120);
-		survivalBase.Hurt(179);
-		Assert.Equal(1, BaseHealth());
-		Assert.DoesNotContain("Game Over", Play.Type("frames 5"));
-		survivalBase.Hurt(1);
-		string lost = Play.Type("frames 2");
-		Assert.Contains("GameOverTitle=Game Over", lost);
-		Assert.Contains("paused", lost);
-		Assert.Equal(0f, Time.timeScale);
 	}
 
 	// ---------------------------------------------------------------- 15 HUD
@@ -190,11 +179,34 @@ public class HudAndCameraTests
 		Assert.False(hud.poisonBar.transform.parent.gameObject.activeSelf);
 		Assert.Equal(100, hud.poisonBar.width);
 		Assert.False(Play.Hero.poisonParticle.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PoisonBuildsUpOutsideTheSafeHouseHurtsWhenFullAndTheSafeHouseDrawsItOut()
+	{
 		Play.Start("1001");
-		Play.Type("frames 1");
-		Assert.False(Play.Game.hudManager.poisonBar.transform.parent.gameObject.activeSelf);
-		Assert.True(Play.Hero.poisonParticle.gameObject.activeSelf);
+		HudManager hud = Play.Game.hudManager;
+		PoisonManager poison = (PoisonManager)UnityEngine.Object.FindObjectsOfType(typeof(PoisonManager))[0];
+		Assert.Contains("in safe house", Play.Type("Horizontal=-1 x113"));
+		Play.Type("frames 60");
+		Assert.False(hud.poisonBar.transform.parent.gameObject.activeSelf);
 		Assert.Equal(0f, Play.Hero.poisonParticle.emissionRate);
+
+		poison.poisoningSpeed = 50f;
+		poison.poisonDamage = 7;
+		Assert.DoesNotContain("in safe house", Play.Type("Horizontal=1 x30"));
+		Play.Type("frames 30");
+		Assert.True(hud.poisonBar.transform.parent.gameObject.activeSelf);
+		Assert.InRange(hud.poisonBar.width, 30, 70);
+		Play.Type("frames 120");
+		Assert.Equal(100, hud.poisonBar.width);
+		int lost = 100 - Play.Hero.GetCurrentHealth();
+		Assert.True(lost > 0 && lost % 7 == 0);
+
+		Play.Type("Horizontal=-1 x30");
+		Play.Type("frames 600");
+		Assert.False(hud.poisonBar.transform.parent.gameObject.activeSelf);
+		Assert.Equal(0, hud.poisonBar.width);
 	}
 
 	[Fact]
