@@ -121,7 +121,7 @@ public class Projectile : MonoBehaviour
 
         RaycastHit2D hit;
 
-        //type none are bullets that has their own collider attached
+        //type OnTriggerEnter are bullets that has their own collider attached
         if (this.BulletColDetection == BULLETCOLDETECTIONTYPE.OnTriggerEnter)
         {
             return;
