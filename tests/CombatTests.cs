@@ -29,7 +29,7 @@ public class CombatTests
 	static float Peak(int n)
 	{
 		float top = Hero.y;
-		for (int i = 0; i < n; i++) { Engine.Frame(); top = Mathf.Max(top, Hero.y); }
+		for (int i = 0; i < n; i++) { Engine.Frame(); top = System.Math.Max(top, Hero.y); }
 		return top;
 	}
 

@@ -14,8 +14,6 @@ namespace UnityEngine
 		public int tagHash;
 		public float length;
 		public float normalizedTime;
-		public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
-		public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHash; }
 	}
 
 	public class RuntimeAnimatorController : Object { }
@@ -28,9 +26,11 @@ namespace UnityEngine
 			public string name;
 			public int hash, tagHash;
 			public float length;
-			public List<KeyValuePair<float, KeyValuePair<string, object>>> events = new List<KeyValuePair<float, KeyValuePair<string, object>>>();
+			public List<KeyValuePair<float, Action<Animator>>> events = new List<KeyValuePair<float, Action<Animator>>>();
 		}
-		internal class TransitionNode { public StateNode from, to; public string[] conditions; }
+		/// <summary>A parsed condition: op is "exit", "set", "unset", "==", "!=", "&gt;" or "&lt;".</summary>
+		internal class Condition { public string op; public int hash; public float value; }
+		internal class TransitionNode { public StateNode from, to; public Condition[] conditions; }
 		internal class LayerNode
 		{
 			public string name;
@@ -70,13 +70,26 @@ namespace UnityEngine
 		/// "Name&gt;v", "Name&lt;v", "Name==v", "Name!=v", or "exit" (the state has played its length).</summary>
 		public AnimatorController Transition(string from, string to, params string[] conditions)
 		{
-			Current.transitions.Add(new TransitionNode { from = from == "*" ? null : Current.Find(from), to = Current.Find(to), conditions = conditions });
+			Condition[] parsed = Array.ConvertAll(conditions, Parse);
+			Current.transitions.Add(new TransitionNode { from = from == "*" ? null : Current.Find(from), to = Current.Find(to), conditions = parsed });
 			return this;
+		}
+
+		static Condition Parse(string text)
+		{
+			if (text == "exit") return new Condition { op = "exit" };
+			foreach (string op in new[] { "==", "!=", ">", "<" })
+			{
+				int at = text.IndexOf(op, StringComparison.Ordinal);
+				if (at > 0)
+					return new Condition { op = op, hash = Animator.StringToHash(text.Substring(0, at)), value = float.Parse(text.Substring(at + op.Length), CultureInfo.InvariantCulture) };
+			}
+			return new Condition { op = text.StartsWith("!") ? "unset" : "set", hash = Animator.StringToHash(text.TrimStart('!')) };
 		}
 
 		public AnimatorController Event(string stateName, float time, string method, object arg = null)
 		{
-			Current.Find(stateName).events.Add(new KeyValuePair<float, KeyValuePair<string, object>>(time, new KeyValuePair<string, object>(method, arg)));
+			Current.Find(stateName).events.Add(new KeyValuePair<float, Action<Animator>>(time, a => a.gameObject.SendMessage(method, arg)));
 			return this;
 		}
 
@@ -84,8 +97,8 @@ namespace UnityEngine
 		/// on the animator's child of that name (e.g. a collider a swing switches on and off).</summary>
 		public AnimatorController Property(string stateName, float time, string childName, Type type, bool enabled)
 		{
-			Action<Transform> set = t => { Transform child = t.Find(childName); if (child != null) ((Behaviour)child.GetComponent(type)).enabled = enabled; };
-			Current.Find(stateName).events.Add(new KeyValuePair<float, KeyValuePair<string, object>>(time, new KeyValuePair<string, object>(null, set)));
+			Action<Animator> set = a => { Transform child = a.transform.Find(childName); if (child != null) ((Behaviour)child.GetComponent(type)).enabled = enabled; };
+			Current.Find(stateName).events.Add(new KeyValuePair<float, Action<Animator>>(time, set));
 			return this;
 		}
 	}
@@ -123,14 +136,11 @@ namespace UnityEngine
 			float now = Get(id);
 			values[id] = dampTime <= 0 ? value : now + (value - now) * Mathf.Clamp01(deltaTime / dampTime);
 		}
-		public float GetFloat(int id) { return Get(id); }
 		public float GetFloat(string name) { return Get(StringToHash(name)); }
 		public void SetInteger(int id, int value) { values[id] = value; }
 		public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
-		public int GetInteger(int id) { return (int)Get(id); }
 		public void SetTrigger(int id) { values[id] = 1f; triggers.Add(id); }
 		public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
-		public void ResetTrigger(int id) { values[id] = 0f; }
 
 		AnimatorController Controller { get { return runtimeAnimatorController as AnimatorController; } }
 
@@ -165,19 +175,14 @@ namespace UnityEngine
 				float before = stateTime[i];
 				stateTime[i] += dt;
 				foreach (var e in s.events)
-					if (Crossed(before, stateTime[i], e.Key, s.length))
-						if (e.Value.Key == null) ((Action<Transform>)e.Value.Value)(transform);
-						else gameObject.SendMessage(e.Value.Key, e.Value.Value);
+					if (Crossed(before, stateTime[i], e.Key, s.length)) e.Value(this);
 				if (destroyed || current == null) return;
 				foreach (AnimatorController.TransitionNode t in c.layers[i].transitions)
 				{
 					if (t.from != null ? t.from != s : t.to == s) continue;
 					if (!Holds(t.conditions, stateTime[i], s.length)) continue;
-					foreach (string cond in t.conditions)
-					{
-						int id = StringToHash(cond.TrimStart('!'));
-						if (triggers.Contains(id)) { values[id] = 0f; triggers.Remove(id); }
-					}
+					foreach (AnimatorController.Condition cond in t.conditions)
+						if (cond.op == "set" && triggers.Remove(cond.hash)) values[cond.hash] = 0f;
 					current[i] = t.to;
 					stateTime[i] = 0;
 					break;
@@ -196,25 +201,22 @@ namespace UnityEngine
 			return false;
 		}
 
-		bool Holds(string[] conditions, float time, float length)
+		bool Holds(AnimatorController.Condition[] conditions, float time, float length)
 		{
-			foreach (string cond in conditions)
+			foreach (AnimatorController.Condition c in conditions)
 			{
-				if (cond == "exit") { if (time < length) return false; continue; }
-				string[] ops = { "==", "!=", ">", "<" };
-				string op = null;
-				foreach (string o in ops) if (cond.Contains(o)) { op = o; break; }
-				if (op == null)
+				float v = Get(c.hash);
+				bool ok;
+				switch (c.op)
 				{
-					bool negate = cond.StartsWith("!");
-					bool set = Get(StringToHash(cond.TrimStart('!'))) != 0f;
-					if (set == negate) return false;
-					continue;
+					case "exit": ok = time >= length; break;
+					case "set": ok = v != 0f; break;
+					case "unset": ok = v == 0f; break;
+					case "==": ok = v == c.value; break;
+					case "!=": ok = v != c.value; break;
+					case ">": ok = v > c.value; break;
+					default: ok = v < c.value; break;
 				}
-				int at = cond.IndexOf(op, StringComparison.Ordinal);
-				float v = Get(StringToHash(cond.Substring(0, at)));
-				float target = float.Parse(cond.Substring(at + op.Length), CultureInfo.InvariantCulture);
-				bool ok = op == "==" ? v == target : op == "!=" ? v != target : op == ">" ? v > target : v < target;
 				if (!ok) return false;
 			}
 			return true;

@@ -16,8 +16,9 @@ namespace UnityEngine
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		internal static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static bool building, inFrame;
 		static int cloning;
 		static float fixedAccumulator;
@@ -54,6 +55,7 @@ namespace UnityEngine
 		{
 			all.Clear();
 			coroutines.Clear();
+			toStart.Clear();
 			destroyQueue.Clear();
 			Physics2D.Clear();
 			Log.Clear();
@@ -89,6 +91,7 @@ namespace UnityEngine
 			if (!c.awoken)
 			{
 				c.awoken = true;
+				if (c is MonoBehaviour) toStart.Add((MonoBehaviour)c);
 				CallMessage(c, "Awake");
 			}
 			Behaviour b = c as Behaviour;
@@ -137,7 +140,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name, int args)
 		{
-			string key = type.FullName + ":" + name + ":" + args;
+			var key = (type, name, args);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -310,18 +313,6 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- queries
 
-		internal static List<Component> FindComponents(Type type)
-		{
-			List<Component> found = new List<Component>();
-			foreach (GameObject go in all)
-			{
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components)
-					if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
-			}
-			return found;
-		}
-
 		internal static List<T> Active<T>() where T : Component
 		{
 			List<T> found = new List<T>();
@@ -359,7 +350,6 @@ namespace UnityEngine
 			finally { cloning--; }
 			copy.transform.position = position ?? source.transform.position;
 			copy.transform.rotation = rotation ?? source.transform.rotation;
-			copy.transform.localScale = source.transform.localScale;
 			if (!building) Activate(copy);
 			return original is GameObject ? copy : map[original];
 		}
@@ -419,7 +409,7 @@ namespace UnityEngine
 		{
 			if (value == null) return null;
 			Object o = value as Object;
-			if (o != null) { Object m; return map.TryGetValue(o, out m) ? m : o; }
+			if (!ReferenceEquals(o, null)) { Object m; return map.TryGetValue(o, out m) ? m : o; }
 			Type t = value.GetType();
 			if (t.IsPrimitive || t.IsEnum || value is string || (t.IsValueType && t.Namespace == "UnityEngine")) return value;
 			Array arr = value as Array;
@@ -469,6 +459,7 @@ namespace UnityEngine
 			}
 			all.Clear();
 			coroutines.Clear();
+			toStart.Clear();
 			destroyQueue.Clear();
 			Physics2D.Clear();
 			Application.loadedLevelName = name;
@@ -520,17 +511,18 @@ namespace UnityEngine
 			if (pendingLevel != null) LoadNow(pendingLevel);
 		}
 
+		/// <summary>Start for the woken scripts that are enabled and active, before their first Update.</summary>
 		static void RunStarts()
 		{
 			for (int pass = 0; pass < 5; pass++)
 			{
-				List<MonoBehaviour> todo = new List<MonoBehaviour>();
-				foreach (MonoBehaviour m in Active<MonoBehaviour>())
-					if (m.awoken && !m.started && m.enabled) todo.Add(m);
-				if (todo.Count == 0) return;
-				foreach (MonoBehaviour m in todo)
+				toStart.RemoveAll(m => m.destroyed);
+				List<MonoBehaviour> ready = toStart.FindAll(m => m.enabled && m.gameObject.activeInHierarchy);
+				if (ready.Count == 0) return;
+				foreach (MonoBehaviour m in ready)
 				{
-					if (m.started || m.destroyed || !m.enabled || !m.gameObject.activeInHierarchy) continue;
+					toStart.Remove(m);
+					if (m.destroyed || !m.enabled || !m.gameObject.activeInHierarchy) continue;
 					m.started = true;
 					CallMessage(m, "Start");
 				}
@@ -554,14 +546,12 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		/// <summary>The frame time scaled by timeScale; the fixed step inside FixedUpdate and physics.</summary>
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
 
 		internal static void BeginFrame(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
 			frameDelta = dt * timeScale;
 			time += frameDelta;
 			realtimeSinceStartup += dt;
@@ -594,17 +584,13 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; private set; }
-		public static int height { get; private set; }
-		static Screen() { width = 800; height = 480; }
-		public static void SetSize(int w, int h) { width = w; height = h; }
+		public static int width { get { return 800; } }
+		public static int height { get { return 480; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log.Add(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -633,10 +619,8 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static int GetInt(string key, int defaultValue = 0) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
@@ -646,9 +630,7 @@ namespace UnityEngine
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> kv in values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string text = kv.Value is float ? ((float)kv.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
-				lines.Add(Escape(kv.Key) + "\t" + type + "\t" + Escape(text));
+				lines.Add(Escape(kv.Key) + "\t" + (kv.Value is int ? "i" : "s") + "\t" + Escape(kv.Value.ToString()));
 			}
 			File.WriteAllLines(FilePath, lines);
 		}
@@ -664,7 +646,6 @@ namespace UnityEngine
 				if (p.Length != 3) continue;
 				string key = Unescape(p[0]), text = Unescape(p[2]);
 				if (p[1] == "i") values[key] = int.Parse(text);
-				else if (p[1] == "f") values[key] = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 				else values[key] = text;
 			}
 		}
@@ -722,6 +703,5 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
 	}
 }

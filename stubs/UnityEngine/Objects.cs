@@ -10,9 +10,6 @@ namespace UnityEngine
 	public class Object
 	{
 		[NonSerialized] internal bool destroyed;
-		[NonSerialized] internal readonly int instanceId = ++lastId;
-		static int lastId;
-		public int GetInstanceID() { return instanceId; }
 		[NonSerialized] string objectName = "";
 
 		public string name { get { return GetName(); } set { SetName(value); } }
@@ -39,7 +36,7 @@ namespace UnityEngine
 		/// <summary>Returns an array of the requested type, so `as T[]` works as in Unity.</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			List<Component> found = Engine.FindComponents(type);
+			List<Component> found = Engine.Active<Component>().FindAll(c => type.IsInstanceOfType(c));
 			Array arr = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
 			return (Object[])arr;
@@ -89,11 +86,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
-		public T GetComponentInChildren<T>() where T : class
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 		{
 			List<T> list = new List<T>();
@@ -135,13 +127,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.SceneObjects)
-				if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-			return list.ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -158,7 +143,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 
@@ -237,7 +221,7 @@ namespace UnityEngine
 		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
-			Vector3 pos = position;
+			Vector3 pos = position, scale = lossyScale;
 			Quaternion rot = rotation;
 			if (parentValue != null) parentValue.children.Remove(this);
 			parentValue = newParent;
@@ -246,10 +230,10 @@ namespace UnityEngine
 			{
 				position = pos;
 				rotation = rot;
+				Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
+				localScale = new Vector3(Div(scale.x, parentScale.x), Div(scale.y, parentScale.y), Div(scale.z, parentScale.z));
 			}
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string childName)
 		{
@@ -288,8 +272,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

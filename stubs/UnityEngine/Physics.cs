@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class PhysicsMaterial2D : Object
 	{
 		public float friction = 0.4f;
-		public float bounciness;
 	}
 
 	public class Collider2D : Behaviour
@@ -32,7 +31,6 @@ namespace UnityEngine
 		}
 
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -106,18 +104,19 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Collider2D> cols = Colliders();
+			Rigidbody2D[] body = new Rigidbody2D[cols.Count];
+			for (int i = 0; i < cols.Count; i++) body[i] = cols[i].attachedRigidbody;
 			foreach (Rigidbody2D rb in Engine.Active<Rigidbody2D>())
 			{
 				if (!rb.isKinematic)
 				{
 					rb.velocity += gravity * rb.gravityScale * dt + rb.force / rb.mass * dt;
-					Move(rb, rb.velocity * dt, cols);
+					Move(rb, rb.velocity * dt, cols, body);
 				}
 				else rb.transform.position += (Vector3)(rb.velocity * dt);
 				rb.force = Vector2.zero;
 			}
 
-			cols = Colliders();
 			Bounds[] b = new Bounds[cols.Count];
 			for (int i = 0; i < cols.Count; i++) b[i] = cols[i].bounds;
 			var nowTriggers = new HashSet<(Collider2D, Collider2D)>();
@@ -125,8 +124,7 @@ namespace UnityEngine
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
-					Rigidbody2D ra = cols[i].attachedRigidbody, rb = cols[j].attachedRigidbody;
-					if (ra == null && rb == null || ra == rb) continue;
+					if (body[i] == null && body[j] == null || body[i] == body[j]) continue;
 					if (cols[i].isTrigger || cols[j].isTrigger)
 					{
 						if (Overlap(b[i], b[j], 0)) nowTriggers.Add((cols[i], cols[j]));
@@ -172,15 +170,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>Moves a body along x, then y, stopping it at the non-trigger colliders that have no body.</summary>
-		static void Move(Rigidbody2D rb, Vector2 delta, List<Collider2D> cols)
+		static void Move(Rigidbody2D rb, Vector2 delta, List<Collider2D> cols, Rigidbody2D[] body)
 		{
 			List<Collider2D> own = new List<Collider2D>(), solid = new List<Collider2D>();
-			foreach (Collider2D c in cols)
+			for (int i = 0; i < cols.Count; i++)
 			{
-				if (c.isTrigger) continue;
-				Rigidbody2D body = c.attachedRigidbody;
-				if (body == rb) own.Add(c);
-				else if (body == null) solid.Add(c);
+				if (cols[i].isTrigger) continue;
+				if (body[i] == rb) own.Add(cols[i]);
+				else if (body[i] == null) solid.Add(cols[i]);
 			}
 			Vector3 pos = rb.transform.position;
 			for (int axis = 0; axis < 2; axis++)
