@@ -80,11 +80,11 @@ public static partial class Levels
 			Obj("SpawnPoint2", null, 18f, StandY).transform,
 		};
 		WaveEnemyData zombies = new WaveEnemyData();
-		zombies.enemy = MakeEnemyPrefab(ZombieEnemy("Zombie", false, false));
+		zombies.enemy = Prefab(ZombieEnemy("Zombie", false, false).gameObject).GetComponent<Enemy>();
 		zombies.minWaveToAppearOn = 1;
 		zombies.increaseLvlEveryXWave = 1;
 		WaveEnemyData polearms = new WaveEnemyData();
-		polearms.enemy = MakeEnemyPrefab(PolearmEnemy("PolearmZombie", false, false));
+		polearms.enemy = Prefab(PolearmEnemy("PolearmZombie", false, false).gameObject).GetComponent<Enemy>();
 		polearms.minWaveToAppearOn = 2;
 		polearms.increaseLvlEveryXWave = 2;
 		sm.enemyPool = new WaveEnemyData[] { zombies, polearms };
@@ -307,22 +307,12 @@ public static partial class Levels
 			SpriteChild("Crystal2", go, 0f, 1.8f),
 			SpriteChild("Crystal3", go, 0.5f, 1.8f),
 		};
-		end.crystalBroken = Blank("CrystalBroken");
-		end.portalInActive = Particle("PortalInActive", go, true);
-		end.portalActive = Particle("PortalActive", go, true);
-		end.portalActive.gameObject.SetActive(false);
+		Portals(go, out end.crystalBroken, out end.portalInActive, out end.portalActive);
 		end.useGuiTarget = PointChild("UseGuiTarget", go, 0f, 2.5f);
 		return end;
 	}
 
 	// ============================== enemies ==============================
-
-	// Built in the scene; MakeEnemyPrefab turns one into a prefab.
-	static Enemy MakeEnemyPrefab(Enemy enemy)
-	{
-		Engine.MakePrefab(enemy.gameObject);
-		return enemy;
-	}
 
 	static Zombie ZombieEnemy(string name, bool armor, bool shield)
 	{
@@ -428,8 +418,7 @@ public static partial class Levels
 		};
 		w.projectile = DoctoreProjectilePrefab();
 		w.bulletSpeed = 300f;
-		Engine.MakePrefab(go);
-		return go;
+		return Prefab(go);
 	}
 
 	static Transform AttackPoint(string name, GameObject parent, float x, float y, float angle)
@@ -461,8 +450,7 @@ public static partial class Levels
 	{
 		GameObject go = EnemyProjectile<ProjectileDoctore>("ProjectileDoctore");
 		go.GetComponent<ProjectileDoctore>().destroyParticle = ParticleFx("DoctoreBulletHit");
-		Engine.MakePrefab(go);
-		return go;
+		return Prefab(go);
 	}
 
 	static ProjectileSeeker SeekerPrefab()
@@ -473,17 +461,15 @@ public static partial class Levels
 		p.flySpeed = 3f;
 		p.rotationSpeed = 3f;
 		p.destroyDistance = 15f;
-		Engine.MakePrefab(go);
-		return p;
+		return Prefab(go).GetComponent<ProjectileSeeker>();
 	}
 
 	static HUDText DamageTextPrefab()
 	{
 		GameObject go = Obj("DamageText");
 		go.AddComponent<UIFollowTarget>();
-		HUDText text = go.AddComponent<HUDText>();
-		Engine.MakePrefab(go);
-		return text;
+		go.AddComponent<HUDText>();
+		return Prefab(go).GetComponent<HUDText>();
 	}
 
 	// The enemies' controller: Idle, Locomotion (walking sets Speed 0.2 or 0.5), three melee
@@ -747,10 +733,7 @@ public static partial class Levels
 		BossDoor door = go.AddComponent<BossDoor>();
 		door.destinationMissionNumber = destination;
 		door.crystal = SpriteChild("Crystal", go, 0f, 1.8f);
-		door.crystalBroken = Blank("CrystalBroken");
-		door.portalInActive = Particle("PortalInActive", go, true);
-		door.portalActive = Particle("PortalActive", go, true);
-		door.portalActive.gameObject.SetActive(false);
+		Portals(go, out door.crystalBroken, out door.portalInActive, out door.portalActive);
 		door.useGuiTarget = PointChild("UseGuiTarget", go, 0f, 2.5f);
 		door.isLastBoss = false;
 		return door;

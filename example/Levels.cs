@@ -90,7 +90,7 @@ public static partial class Levels
 		particle.playOnAwake = true;
 		particle.duration = 0.5f;
 		go.AddComponent<AutoDestructParticleSystem>();
-		return Engine.MakePrefab(go);
+		return Prefab(go);
 	}
 
 	static ParticleSystem ParticleFx(string name) { return ParticlePrefab(name).GetComponent<ParticleSystem>(); }
@@ -115,7 +115,7 @@ public static partial class Levels
 		collision.parent = soul;
 		collision.deathParticle = ParticlePrefab("SoulDeath");
 		soul.childCollision = collision;
-		return Engine.MakePrefab(go).GetComponent<CurrencySoul>();
+		return Prefab(go).GetComponent<CurrencySoul>();
 	}
 
 	static GameObject Prefab(GameObject go) { return Engine.MakePrefab(go); }
@@ -220,18 +220,24 @@ public static partial class Levels
 		tierSprites = Blanks(go.name + "Tier", 3);
 	}
 
+	// The sprite a door's crystal breaks into and its portal pair: the inactive portal shows until
+	// the way opens, then the active one.
+	static void Portals(GameObject go, out Sprite crystalBroken, out ParticleSystem inActive, out ParticleSystem active)
+	{
+		crystalBroken = Blank("CrystalBroken");
+		inActive = Particle("PortalInActive", go, true);
+		active = Particle("PortalActive", go, true);
+		active.gameObject.SetActive(false);
+	}
+
 	static LevelLoadDoor Door(int mission, float x)
 	{
 		LevelLoadDoor door = Obj("Door" + mission, null, x, 1).AddComponent<LevelLoadDoor>();
 		Box(door.gameObject, 2, 2, true);
 		door.destinationMissionNumber = mission;
 		door.useGuiTarget = Obj("UseTarget", door.gameObject, 0, 2).transform;
-		door.crystal = Add<SpriteRenderer>("Crystal", door.gameObject, 0, 1.5f);
-		door.crystal.sprite = Blank("Crystal");
-		door.crystalBroken = Blank("CrystalBroken");
-		door.portalInActive = Particle("PortalInActive", door.gameObject, true);
-		door.portalActive = Particle("PortalActive", door.gameObject, true);
-		door.portalActive.gameObject.SetActive(false);
+		door.crystal = SpriteChild("Crystal", door.gameObject, 0, 1.5f);
+		Portals(door.gameObject, out door.crystalBroken, out door.portalInActive, out door.portalActive);
 		return door;
 	}
 
@@ -581,9 +587,6 @@ public static partial class Levels
 		{
 			WeaponSkin skin = Add<WeaponSkin>(name + "Mk" + (mk + 1), go);
 			skin.parent = w;
-			BoxCollider2D reach = Box(skin.gameObject, 1.2f, 0.4f, true);	// switched on by the close-combat events;
-			reach.offset = new Vector2(0.4f, 0f);		// from the hand it reaches past the CQC line's end (1.2)
-			reach.enabled = false;
 			w.mkStatsPerLevel[mk] = new WeaponMkData
 			{
 				mkLevelReq = mk * 2, mkWeaponSprite = Blank(skin.name), mkWeaponSkin = skin,
@@ -597,6 +600,9 @@ public static partial class Levels
 			}
 			else
 			{
+				BoxCollider2D reach = Box(skin.gameObject, 1.2f, 0.4f, true);	// switched on by the close-combat events;
+				reach.offset = new Vector2(0.4f, 0f);		// from the hand it reaches past the CQC line's end (1.2)
+				reach.enabled = false;
 				skin.spawnPoint = Obj("SpawnPoint", skin.gameObject, 0.6f, 0.1f).transform;
 				skin.muzzleFlashL = new[] { Particle("MuzzleFlashL", skin.gameObject) };
 				skin.muzzleFlashR = new[] { Particle("MuzzleFlashR", skin.gameObject) };

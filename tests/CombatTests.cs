@@ -1,21 +1,10 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 3 to 9: input, hero movement, melee, guns, close combat, enemies and the boss.</summary>
 public class CombatTests
 {
-	static T Get<T>(object o, string field)
-	{
-		for (System.Type t = o.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-			if (f != null) return (T)f.GetValue(o);
-		}
-		throw new System.ArgumentException(field);
-	}
-
 	static T Place<T>(string name, float x) where T : Component
 	{
 		T c = Play.Find<T>(name);
@@ -32,8 +21,6 @@ public class CombatTests
 		for (int i = 0; i < n; i++) { Engine.Frame(); top = System.Math.Max(top, Hero.y); }
 		return top;
 	}
-
-	static T[] All<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
 	// ---------------------------------------------------------------- job 3: input
 
@@ -256,7 +243,7 @@ public class CombatTests
 		Play.Type("Onehanded");
 		Play.Type("frames 20");
 		Assert.Equal(48, first.currentHealth);
-		Assert.True(Get<bool>(first, "slowRunBool"));
+		Assert.True(Play.Field<bool>(first, "slowRunBool"));
 		Play.Type("Twohanded");
 		Play.Type("frames 20");
 		Assert.True(first.stunned);
@@ -333,7 +320,7 @@ public class CombatTests
 		p.Hurt(100);
 		Assert.Contains("EnemyDeath", Play.Type("frames 1"));
 		Assert.Null(GameObject.Find("PolearmZombie"));
-		Assert.NotEmpty(All<CurrencySoul>());
+		Assert.NotEmpty(Play.All<CurrencySoul>());
 	}
 
 	[Fact]
@@ -349,7 +336,7 @@ public class CombatTests
 		z.SlowDown(1f, 100);
 		z.StartBleeding(5, 2f);
 		Play.Type("frames 80");
-		Assert.False(Get<bool>(z, "slowRunBool"));
+		Assert.False(Play.Field<bool>(z, "slowRunBool"));
 		Assert.Equal(60, z.currentHealth);
 		Play.Type("frames 200");
 		Assert.False(z.stunned);
@@ -376,11 +363,11 @@ public class CombatTests
 		Doctore d = Play.Find<Doctore>("Doctore");
 		Vector3 from = GameObject.Find("Attack2").transform.position;
 		ProjectileDoctore bullet = null;
-		for (int i = 0; i < 120 && bullet == null; i++) { Engine.Frame(); bullet = All<ProjectileDoctore>().FirstOrDefault(); }
+		for (int i = 0; i < 120 && bullet == null; i++) { Engine.Frame(); bullet = Play.All<ProjectileDoctore>().FirstOrDefault(); }
 		Assert.Equal(from, bullet.transform.position);
 		Assert.Contains("DoctoreBulletHit", Play.Type("frames 60"));
-		for (int i = 0; i < 600 && Get<int>(d, "currentTP") < 0; i++) Engine.Frame();
-		Assert.Equal(d.teleportPoints[Get<int>(d, "currentTP")].position + Vector3.up, d.transform.position);
+		for (int i = 0; i < 600 && Play.Field<int>(d, "currentTP") < 0; i++) Engine.Frame();
+		Assert.Equal(d.teleportPoints[Play.Field<int>(d, "currentTP")].position + Vector3.up, d.transform.position);
 		Assert.False(d.GetComponent<Collider2D>().enabled);		// hidden until he comes out
 	}
 
@@ -418,7 +405,7 @@ public class CombatTests
 
 		// A seeking bullet closes in on the hero and costs him the boss's ranged damage, 5.
 		ProjectileSeeker seeker = null;
-		for (int i = 0; i < 300 && seeker == null; i++) { Engine.Frame(); seeker = All<ProjectileSeeker>().FirstOrDefault(); }
+		for (int i = 0; i < 300 && seeker == null; i++) { Engine.Frame(); seeker = Play.All<ProjectileSeeker>().FirstOrDefault(); }
 		float gap = Vector3.Distance(seeker.transform.position, Hero);
 		Play.Type("frames 60");
 		Assert.True(Vector3.Distance(seeker.transform.position, Hero) < gap - 1f);
@@ -435,7 +422,7 @@ public class CombatTests
 
 		// Beside the jaws each swing costs 10 from its reach and 10 from the bite.
 		Hero = new Vector3(10f, 0, 0);
-		for (int i = 0; i < 600 && All<ProjectileSeeker>().Length > 0; i++) Engine.Frame();
+		for (int i = 0; i < 600 && Play.All<ProjectileSeeker>().Length > 0; i++) Engine.Frame();
 		Collider2D jaws = Play.Find<BoxCollider2D>("BossMelee");
 		int hp = Play.Hero.GetCurrentHealth(), bites = 0;
 		bool open = false;

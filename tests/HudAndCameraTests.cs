@@ -1,20 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 14 (survival), 15 (HUD), 18 (cameras) and 19 (utilities).</summary>
 public class HudAndCameraTests
 {
-	static T[] All<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-
-	static int BaseHealth()
-	{
-		FieldInfo field = typeof(EnemyEnvironment).GetField("currentHealth", BindingFlags.NonPublic | BindingFlags.Instance);
-		return (int)field.GetValue(Play.Find<SurvivalBase>("SurvivalBase"));
-	}
+	static int BaseHealth() { return Play.Field<int>(Play.Find<SurvivalBase>("SurvivalBase"), "currentHealth"); }
 
 	// Types the line until a status line holds the text (at most tries times); returns all lines typed.
 	static string TypeUntil(string line, string text, int tries)
@@ -43,7 +36,7 @@ public class HudAndCameraTests
 		string wave1 = Play.Type("frames 150");
 		Assert.Contains("WaveNumber=Wave: 1", wave1);
 		Assert.Contains("text New Wave", wave1);
-		Assert.All(All<Enemy>(), e => Assert.True(e.survivalMode));
+		Assert.All(Play.All<Enemy>(), e => Assert.True(e.survivalMode));
 
 		Play.Type("Horizontal=1 x50");			// to the base, where the zombies come
 		string fight = TypeUntil("Melee x20", "MainMenu |", 80);
@@ -90,7 +83,7 @@ public class HudAndCameraTests
 		{
 			string shown = TypeUntil("frames 30", "Wave: " + wave, 10) + Play.Type("frames 90");
 			Assert.Contains("New Wave", shown);
-			Enemy[] spawned = All<Enemy>();
+			Enemy[] spawned = Play.All<Enemy>();
 			Assert.Equal(counts[wave - 1], spawned.Length);
 			foreach (Enemy e in spawned)
 			{
@@ -98,7 +91,7 @@ public class HudAndCameraTests
 				Assert.True(levels[kind][wave - 1] > 0, kind + " before its wave");
 				Assert.Equal(levels[kind][wave - 1], e.level);		// capped at maxEnemyLevel 3
 			}
-			Assert.Equal(counts[wave - 1], All<Enemy>().Length);		// no more spawn meanwhile
+			Assert.Equal(counts[wave - 1], Play.All<Enemy>().Length);		// no more spawn meanwhile
 			for (int i = 0; i < spawned.Length; i++)
 			{
 				Assert.DoesNotContain("Wave Ended", Play.Type("frames 1"));
@@ -186,7 +179,7 @@ public class HudAndCameraTests
 	{
 		Play.Start("1001");
 		HudManager hud = Play.Game.hudManager;
-		PoisonManager poison = (PoisonManager)UnityEngine.Object.FindObjectsOfType(typeof(PoisonManager))[0];
+		PoisonManager poison = Play.All<PoisonManager>()[0];
 		Assert.Contains("in safe house", Play.Type("Horizontal=-1 x113"));
 		Play.Type("frames 60");
 		Assert.False(hud.poisonBar.transform.parent.gameObject.activeSelf);
@@ -354,7 +347,7 @@ public class HudAndCameraTests
 
 		Play.Start("1003");
 		Play.Type("frames 200");
-		Enemy zombie = All<Enemy>()[0];
+		Enemy zombie = Play.All<Enemy>()[0];
 		ParticleSystem death = zombie.deathParticle;
 		zombie.Hurt(100000);
 		Play.Type("frames 1");
@@ -382,8 +375,8 @@ public class HudAndCameraTests
 	public void ZombieCounterLogsTheEnemiesAndTheirSoulsAndVisibilityFollowsTheCamera()
 	{
 		Play.Start("1001");
-		int souls = All<Enemy>().Sum(e => e.GetSoulsToSpawn());
-		Assert.Contains("log " + All<Enemy>().Length + "money" + souls, Play.Type("frames 1"));
+		int souls = Play.All<Enemy>().Sum(e => e.GetSoulsToSpawn());
+		Assert.Contains("log " + Play.All<Enemy>().Length + "money" + souls, Play.Type("frames 1"));
 
 		Camera cam = Play.Game.cameraGame;
 		Renderer hero = Play.Hero.GetComponent<Renderer>();

@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>Jobs 10 and 11: souls, health souls and the breakables of mission 1001.</summary>
 public class SoulAndBreakableTests
 {
-	static CurrencySoul[] Souls() { return UnityEngine.Object.FindObjectsOfType(typeof(CurrencySoul)).Cast<CurrencySoul>().ToArray(); }
-
 	[Fact]
 	public void HittingTheSoulStoneThrowsSoulsThatFlyToTheHeroAsMoney()
 	{
@@ -18,7 +16,7 @@ public class SoulAndBreakableTests
 		Assert.Contains("money 2 ", status);
 		Assert.Contains("labels Money=2", status);
 		Assert.Equal(2, PlayerPrefs.GetInt("Souls"));
-		Assert.Empty(Souls());
+		Assert.Empty(Play.All<CurrencySoul>());
 	}
 
 	[Fact]
@@ -30,7 +28,7 @@ public class SoulAndBreakableTests
 		foreach (var (total, count, most) in new[] { (7, 7, 1), (37, 8, 5), (150, 10, 15) })
 		{
 			spawner.StartSpawning(total, 0);
-			CurrencySoul[] souls = Souls();
+			CurrencySoul[] souls = Play.All<CurrencySoul>();
 			Assert.Equal(total, souls.Sum(s => s.soulAmmount));
 			Assert.Equal(count, souls.Length);
 			Assert.Equal(most, souls.Max(s => s.soulAmmount));
@@ -79,7 +77,7 @@ public class SoulAndBreakableTests
 		stone.Hurt(100);
 		Assert.Contains("CrystalDeath", Play.Type("frames 1"));
 		Assert.False(stone.collider2D.enabled);
-		Assert.Equal(6, Souls().Sum(s => s.soulAmmount));
+		Assert.Equal(6, Play.All<CurrencySoul>().Sum(s => s.soulAmmount));
 
 		SoulStoneRegen regen = Play.Find<SoulStoneRegen>("SoulStoneRegen");
 		regen.Hurt(1);
@@ -111,7 +109,7 @@ public class SoulAndBreakableTests
 		pots.Hurt(1);
 		pots.Hurt(1);
 		Play.Type("frames 1");
-		Assert.Equal(5 + 2, Souls().Sum(s => s.soulAmmount));
+		Assert.Equal(5 + 2, Play.All<CurrencySoul>().Sum(s => s.soulAmmount));
 	}
 }
 
@@ -120,8 +118,7 @@ public class ShopTests
 {
 	static ShopSetUpWeaponTemplate[] Rows()
 	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(ShopSetUpWeaponTemplate)).Cast<ShopSetUpWeaponTemplate>()
-			.OrderBy(r => -r.transform.localPosition.y).ToArray();
+		return Play.All<ShopSetUpWeaponTemplate>().OrderBy(r => -r.transform.localPosition.y).ToArray();
 	}
 
 	static void OpenShop()

@@ -11,10 +11,10 @@ namespace DamageEffect
 	public class DamageEffectScript : MonoBehaviour
 	{
 		const float blinkAlpha = 0.2f;		// alpha of the sprites while flashing.
-		int blinkCount;						// a new Blink makes the running one stop.
 
 		public void Blink(float _wait, float _blink)
 		{
+			StopAllCoroutines();			// a new Blink makes the running one stop.
 			List<SpriteRenderer> sprites = new List<SpriteRenderer>();
 			foreach (SpriteRenderer sprite in GetComponentsInChildren<SpriteRenderer>())
 			{
@@ -22,23 +22,19 @@ namespace DamageEffect
 					sprites.Add(sprite);
 			}
 			SetAlpha(sprites, blinkAlpha);
-			blinkCount++;
-			StartCoroutine(Unblink(sprites, blinkCount, _wait, _blink));
+			StartCoroutine(Unblink(sprites, _wait, _blink));
 		}
 
-		IEnumerator Unblink(List<SpriteRenderer> _sprites, int _count, float _wait, float _blink)
+		IEnumerator Unblink(List<SpriteRenderer> _sprites, float _wait, float _blink)
 		{
 			yield return new WaitForSeconds(_wait);
 			// Fades back in over _blink seconds.
 			for (float t = 0f; t < _blink; t += Time.deltaTime)
 			{
-				if (_count != blinkCount)
-					yield break;
 				SetAlpha(_sprites, blinkAlpha + (1f - blinkAlpha) * t / _blink);
 				yield return null;
 			}
-			if (_count == blinkCount)
-				SetAlpha(_sprites, 1f);
+			SetAlpha(_sprites, 1f);
 		}
 
 		void SetAlpha(List<SpriteRenderer> _sprites, float _alpha)

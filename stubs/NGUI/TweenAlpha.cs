@@ -8,38 +8,26 @@ public class TweenAlpha : MonoBehaviour
 	public float duration = 1f;
 
 	float factor;		// 0 = at from, 1 = at to
-	int direction;		// 1 forward, -1 reverse, 0 not playing
+	bool playing;		// heading back to from
 
-	public void PlayForward()
-	{
-		Play(1);
-	}
-
+	// Goes back from where the tween is; one that already stands at from starts over from to.
 	public void PlayReverse()
 	{
-		Play(-1);
-	}
-
-	// Goes on from where the tween is; one that already stands at the end it heads for starts over from the other end.
-	void Play(int _direction)
-	{
-		if (_direction > 0 && factor >= 1f)
-			factor = 0f;
-		else if (_direction < 0 && factor <= 0f)
+		if (factor <= 0f)
 			factor = 1f;
-		direction = _direction;
+		playing = true;
 		Sample();
 	}
 
 	void Update()
 	{
-		if (direction == 0)
+		if (!playing)
 			return;
-		factor += duration > 0f ? direction * Time.deltaTime / duration : direction;
+		factor -= duration > 0f ? Time.deltaTime / duration : 1f;
 		if (factor >= 1f || factor <= 0f)
 		{
 			factor = factor >= 1f ? 1f : 0f;
-			direction = 0;
+			playing = false;
 		}
 		Sample();
 	}

@@ -1,24 +1,20 @@
-// Stand-in for NGUI's UIGrid (the NGUI plug-in is not in this repository): Reposition lays the active children out in a grid.
+// Stand-in for NGUI's UIGrid (the NGUI plug-in is not in this repository): Reposition lays the active children out in one column.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public int maxPerLine = 0;		// children per row; 0 = one column
 
-	// Places the active children in order: left to right, then row by row downwards.
+	// Places the active children in order, one row each, downwards.
 	public void Reposition()
 	{
-		int index = 0;
-		foreach (Transform child in GetComponentsInChildren<Transform>())
+		int row = 0;
+		foreach (Transform child in transform)
 		{
-			if (child.parent != transform)
+			if (!child.gameObject.activeInHierarchy)
 				continue;
-			int column = maxPerLine > 0 ? index % maxPerLine : 0;
-			int row = maxPerLine > 0 ? index / maxPerLine : index;
-			child.localPosition = new Vector3(cellWidth * column, cellHeight * -row, child.localPosition.z);
-			index++;
+			child.localPosition = new Vector3(0f, cellHeight * -row, child.localPosition.z);
+			row++;
 		}
 	}
 }
