@@ -390,7 +390,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					if (!engine && ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || !Serializable(f.FieldType))) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
@@ -428,7 +428,7 @@ namespace UnityEngine
 			}
 			object result = t.IsValueType ? value : Activator.CreateInstance(t, true);
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsNotSerialized) f.SetValue(result, Remap(f.GetValue(value), map));
+				if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(result, Remap(f.GetValue(value), map));
 			return result;
 		}
 
