@@ -93,11 +93,12 @@ public class CombatTests
 		float small = Peak(60);
 		Play.Type("Jump x10");
 		float big = Peak(30);
-		Play.Type("Jump");		// in the air: no second jump
+		float falling = Hero.y;
+		Play.Type("Jump x3");		// in the air: no second jump
 		float after = Peak(40);
 		Assert.InRange(small, 1.1f, 1.5f);
 		Assert.InRange(big, 2.2f, 2.7f);
-		Assert.True(after <= big);
+		Assert.True(after < falling, "rose from " + falling + " to " + after);
 		Assert.Equal(0f, Hero.y, 1);
 	}
 

@@ -233,8 +233,17 @@ public class HudAndCameraTests
 		Assert.False(hud.enemyBarArmor.gameObject.activeSelf);
 		Assert.Contains("EnemyLevel=" + boss.printLevel + ", EnemyName=T-Rex", Play.Type("frames 1"));
 
-		hud.ShowUpgradeBox();
-		Assert.Contains("NoMoreWorldsTitle=No more worlds yet", Play.Type("frames 1"));
+		// Behind the last boss's door no level loads: the upgrade box replaces the HUD.
+		Play.Find<BossDoor>("BossDoor").isLastBoss = true;
+		Play.Type("frames 180");
+		boss.Hurt(1000);
+		Play.Type("frames 120");
+		Play.Type("Horizontal=1 x" + (int)((17f - Play.Hero.transform.position.x) * 60f / 8f));
+		Play.Type("Jump");
+		string s = Play.Type("frames 60");
+		Assert.StartsWith("1002", s);
+		Assert.Contains("MissionCompleted:1002", s);
+		Assert.Contains("NoMoreWorldsTitle=No more worlds yet", s);
 		Assert.False(hud.gameHud.activeSelf);
 	}
 
@@ -272,7 +281,8 @@ public class HudAndCameraTests
 		CameraShake shake = cam.GetComponent<CameraShake>();
 		Vector3 before = cam.transform.position;
 		Play.Type("Onehanded");					// a shot shakes the camera
-		Assert.NotEqual(before, cam.transform.position);
+		Play.Type("frames 2");
+		Assert.NotEqual(before.z, cam.transform.position.z);	// only the shake moves the camera in depth
 		Play.Type("frames 60");
 		Vector3 settled = cam.transform.position;
 		Play.Type("frames 10");

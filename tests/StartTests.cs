@@ -11,6 +11,7 @@ public class StartTests
 		Assert.StartsWith("Boot", Play.Type("frames 100"));
 		Assert.StartsWith("Tutorial", Play.Type("frames 50"));
 		Assert.True(GameObject.Find("PcGraphics").activeSelf);
+		Assert.Null(GameObject.Find("MobileGraphics"));
 		Assert.Equal(1, PlayerPrefs.GetInt("tutorialdone"));
 
 		Play.Restart("Boot");
