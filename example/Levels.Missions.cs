@@ -18,7 +18,7 @@ public static partial class Levels
 	// stones, the level end and teleport door B (back to the left end).
 	static void Mission1001()
 	{
-		Common("Mission 1", 0f, MissionGround, crystalGameplay: true);
+		Common("Mission 1", crystalGameplay: true);
 		MissionFloor(-24f, 64f);
 
 		// left: breakables, key, safe house, teleport door A
@@ -52,7 +52,7 @@ public static partial class Levels
 	// "1002": the boss stands in the way 12 units right of the hero, the door behind him.
 	static void Boss1002()
 	{
-		Common("Boss", 0f, MissionGround);
+		Common("Boss");
 		MissionFloor(-8f, 24f);
 
 		BossDoor door = BossDoorAt(17f, "1003");
@@ -62,7 +62,7 @@ public static partial class Levels
 	// "1003": the survival base stands between the hero and the spawn points on the right.
 	static void Survival()
 	{
-		GameManager gm = Common("Survival", 0f, MissionGround);
+		GameManager gm = Common("Survival");
 		MissionFloor(-10f, 24f);
 		SurvivalView(gm);
 
@@ -137,7 +137,6 @@ public static partial class Levels
 		heroCamGo.transform.position = new Vector3(0f, 1f, -10f);
 		Camera heroCam = heroCamGo.AddComponent<Camera>();
 		heroCam.cullingMask = Mask(Layers.player);
-		heroCam.depth = 2;
 		CameraFollowAlt follow = heroCamGo.AddComponent<CameraFollowAlt>();
 		follow.distance = 10f;
 		follow.height = 1f;

@@ -281,13 +281,13 @@ public static partial class Levels
 
 	// ---------------------------------------------------------------- what every playable level needs
 
-	static GameManager Common(string missionName, float heroX = 0, float heroY = 0, bool crystalGameplay = false)
+	static GameManager Common(string missionName, bool crystalGameplay = false)
 	{
 		int ui = L("UI");
 
 		// Cameras first, so Camera.main is there when the GameManager wakes.
-		GameObject camGo = Obj("GameCamera", null, heroX, heroY + 3);
-		camGo.transform.position = new Vector3(heroX, heroY + 3, -10);
+		GameObject camGo = Obj("GameCamera");
+		camGo.transform.position = new Vector3(0, 3, -10);
 		camGo.tag = "MainCamera";
 		Camera gameCam = camGo.AddComponent<Camera>();
 		gameCam.orthographicSize = 5;
@@ -309,7 +309,6 @@ public static partial class Levels
 		Camera uiCam = uiCamGo.AddComponent<Camera>();
 		uiCam.orthographicSize = Screen.height / 2f;
 		uiCam.cullingMask = 1 << ui;
-		uiCam.depth = 1;
 
 		// The game controller.
 		GameObject gc = Obj("GameController");
@@ -324,7 +323,7 @@ public static partial class Levels
 		gm.world = WORLD.boston;
 		gm.cameraGame = gameCam;
 		gm.cameraUI = uiCam;
-		gm.playerRoot = Obj("PlayerRoot", null, heroX, heroY + 0.05f);
+		gm.playerRoot = Obj("PlayerRoot", null, 0, 0.05f);
 		input.cameraUI = uiCam;
 		input.joystickMask = 1 << ui;
 
@@ -365,7 +364,7 @@ public static partial class Levels
 
 		gm.PlayerCharacterDB = new[] { HeroPrefab() };
 		Weapons(gm);
-		Solid("Ground", heroX, heroY - 0.5f, 16, 1);
+		Solid("Ground", 0, -0.5f, 16, 1);
 		return gm;
 	}
 
@@ -540,7 +539,7 @@ public static partial class Levels
 
 	static void Weapons(GameManager gm)
 	{
-		Melee saber = WeaponPrefab<Melee>("Saber", WEAPONTYPE.melee, "Saber", 0, 30, 20, 0.4f, 0, 0);
+		Melee saber = WeaponPrefab<Melee>("Saber", WEAPONTYPE.melee, 0, 30, 20, 0.4f, 0, 0);
 		saber.collisionLayers = Mask("Enemy", "EnemyStunned");		// enemies, breakables and the boss
 		saber.bloodParticle = ParticleFx("Blood");
 		saber.armorParticleL = ParticlePrefab("ArmorHitL");
@@ -569,7 +568,7 @@ public static partial class Levels
 
 	// A weapon prefab with 5 levels and 3 mk tiers (from levels 0, 2 and 4), each tier a skin child.
 	// Level -1 means not owned until bought in the shop.
-	static T WeaponPrefab<T>(string name, WEAPONTYPE type, string sound, int level, int price, int damage, float rate, int magazine, float reload) where T : Weapon
+	static T WeaponPrefab<T>(string name, WEAPONTYPE type, int level, int price, int damage, float rate, int magazine, float reload) where T : Weapon
 	{
 		GameObject go = Obj(name);
 		go.tag = Tags.weapon;
@@ -590,7 +589,7 @@ public static partial class Levels
 			w.mkStatsPerLevel[mk] = new WeaponMkData
 			{
 				mkLevelReq = mk * 2, mkWeaponSprite = Blank(skin.name), mkWeaponSkin = skin,
-				soundGroup = sound, magazineSize = magazine, reloadTime = reload,
+				soundGroup = name, magazineSize = magazine, reloadTime = reload,
 			};
 			if (type == WEAPONTYPE.melee)
 			{
@@ -613,7 +612,7 @@ public static partial class Levels
 
 	static T Gun<T>(string name, WEAPONTYPE type, int level, int price, int damage, float rate, int magazine, float reload, GameObject projectile) where T : Ranged
 	{
-		T gun = WeaponPrefab<T>(name, type, name, level, price, damage, rate, magazine, reload);
+		T gun = WeaponPrefab<T>(name, type, level, price, damage, rate, magazine, reload);
 		gun.projectile = projectile;
 		gun.bulletSpeed = 20f;
 		gun.cQCAttackDelay = 0.5f;

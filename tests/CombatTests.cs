@@ -70,7 +70,7 @@ public class CombatTests
 		for (int i = 0; i < 10; i++)
 		{
 			if (i == 1) x = Hero.x;
-			Input.SetTouches(new Touch { position = new Vector2(60, 60), phase = TouchPhase.Stationary }, new Touch { fingerId = 1, position = new Vector2(160, 60), phase = TouchPhase.Stationary });
+			Input.SetTouches(new Touch { position = new Vector2(60, 60), phase = TouchPhase.Stationary }, new Touch { position = new Vector2(160, 60), phase = TouchPhase.Stationary });
 			Engine.Frame();
 		}
 		Assert.True(InputManager.buttonsPressed[Buttons.movement]);

@@ -24,9 +24,9 @@ public class TweenAlpha : MonoBehaviour
 		if (!playing)
 			return;
 		factor -= duration > 0f ? Time.deltaTime / duration : 1f;
-		if (factor >= 1f || factor <= 0f)
+		if (factor <= 0f)
 		{
-			factor = factor >= 1f ? 1f : 0f;
+			factor = 0f;
 			playing = false;
 		}
 		Sample();

@@ -6,7 +6,6 @@ public class UICamera : MonoBehaviour
 	public enum ControlScheme
 	{
 		Mouse,
-		Touch,
 		Controller,
 	}
 

@@ -12,8 +12,6 @@ namespace UnityEngine
 	{
 		public int nameHash;
 		public int tagHash;
-		public float length;
-		public float normalizedTime;
 	}
 
 	public class RuntimeAnimatorController : Object { }
@@ -125,22 +123,17 @@ namespace UnityEngine
 
 		float Get(int id) { float v; return values.TryGetValue(id, out v) ? v : 0f; }
 		public void SetBool(int id, bool value) { values[id] = value ? 1f : 0f; }
-		public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
 		public bool GetBool(int id) { return Get(id) != 0f; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
 		public void SetFloat(int id, float value) { values[id] = value; }
-		public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
 		/// <summary>Moves the value toward the target, reaching it in about dampTime.</summary>
 		public void SetFloat(int id, float value, float dampTime, float deltaTime)
 		{
 			float now = Get(id);
 			values[id] = dampTime <= 0 ? value : now + (value - now) * Mathf.Clamp01(deltaTime / dampTime);
 		}
-		public float GetFloat(string name) { return Get(StringToHash(name)); }
 		public void SetInteger(int id, int value) { values[id] = value; }
-		public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
 		public void SetTrigger(int id) { values[id] = 1f; triggers.Add(id); }
-		public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
 
 		AnimatorController Controller { get { return runtimeAnimatorController as AnimatorController; } }
 
@@ -159,7 +152,7 @@ namespace UnityEngine
 			EnsureStates();
 			if (current == null || layerIndex >= current.Length || current[layerIndex] == null) return new AnimatorStateInfo();
 			AnimatorController.StateNode s = current[layerIndex];
-			return new AnimatorStateInfo { nameHash = s.hash, tagHash = s.tagHash, length = s.length, normalizedTime = s.length > 0 ? stateTime[layerIndex] / s.length : 0 };
+			return new AnimatorStateInfo { nameHash = s.hash, tagHash = s.tagHash };
 		}
 
 		/// <summary>Advances each layer: the state's time and events, then the first transition whose conditions hold.</summary>

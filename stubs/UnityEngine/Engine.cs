@@ -73,7 +73,6 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go)
 		{
-			go.order = all.Count;
 			all.Add(go);
 		}
 
@@ -194,13 +193,12 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
-			Coroutine co = new Coroutine { owner = owner, methodName = name };
+			Coroutine co = new Coroutine { owner = owner, methodName = name, routine = routine };
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Log.Add("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return co;
 			}
-			co.stack.Push(routine);
 			coroutines.Add(co);
 			Advance(co);
 			return co;
@@ -214,26 +212,14 @@ namespace UnityEngine
 
 		static void Advance(Coroutine co)
 		{
-			while (!co.done)
-			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { Report(co.owner.GetType().Name + " coroutine", e); co.done = true; return; }
-				if (!more)
-				{
-					co.stack.Pop();
-					if (co.stack.Count == 0) co.done = true;
-					continue;
-				}
-				object current = top.Current;
-				if (current is IEnumerator) { co.stack.Push((IEnumerator)current); continue; }
-				co.waitFor = current;
-				co.waitFrame = Time.frameCount;
-				WaitForSeconds wait = current as WaitForSeconds;
-				if (wait != null) co.waitUntil = Time.time + wait.seconds;
-				return;
-			}
+			bool more;
+			try { more = co.routine.MoveNext(); }
+			catch (Exception e) { Report(co.owner.GetType().Name + " coroutine", e); co.done = true; return; }
+			if (!more) { co.done = true; return; }
+			co.waitFor = co.routine.Current;
+			co.waitFrame = Time.frameCount;
+			WaitForSeconds wait = co.waitFor as WaitForSeconds;
+			if (wait != null) co.waitUntil = Time.time + wait.seconds;
 		}
 
 		/// <summary>Resumes the coroutines whose wait is over: fixed ones after a physics step, the rest after Update.</summary>
@@ -247,7 +233,6 @@ namespace UnityEngine
 				if (co.waitFor is WaitForFixedUpdate) ready = fixedStep;
 				else if (fixedStep) ready = false;
 				else if (co.waitFor is WaitForSeconds) ready = Time.frameCount > co.waitFrame && Time.time >= co.waitUntil;
-				else if (co.waitFor is Coroutine) ready = ((Coroutine)co.waitFor).done;
 				else ready = Time.frameCount > co.waitFrame;
 				if (ready) Advance(co);
 			}
@@ -593,7 +578,7 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Log.Add(message == null ? "Null" : message.ToString()); }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft }
 
 	public class GUIStyleState { public Color textColor; }
 
@@ -608,7 +593,6 @@ namespace UnityEngine
 	{
 		/// <summary>Records the text; the host prints the labels of the frame.</summary>
 		public static void Label(Rect position, string text, GUIStyle style) { Engine.GuiLabels.Add(text); }
-		public static void Label(Rect position, string text) { Engine.GuiLabels.Add(text); }
 	}
 
 	/// <summary>A key/value store kept in a file, loaded at start and written on Save, as Unity's is.</summary>
@@ -658,39 +642,32 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
 
-	/// <summary>Input fed by the host: held axes and buttons, mouse and touches.</summary>
+	/// <summary>Input fed by the host: held axes and buttons, and touches. There is no mouse.</summary>
 	public static class Input
 	{
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static HashSet<string> held = new HashSet<string>(), previous = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
-		static bool mouseHeld, mousePrevious, mouseDown, mouseUp;
 		static Touch[] touchList = new Touch[0];
-		public static Vector3 mousePosition { get; private set; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static void SetButton(string name, bool isHeld) { if (isHeld) held.Add(name); else held.Remove(name); }
 		public static void SetTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
-		public static void SetMouse(Vector3 position, bool isHeld) { mousePosition = position; mouseHeld = isHeld; }
 
 		internal static void BeginFrame()
 		{
 			down = new HashSet<string>(held); down.ExceptWith(previous);
 			up = new HashSet<string>(previous); up.ExceptWith(held);
 			previous = new HashSet<string>(held);
-			mouseDown = mouseHeld && !mousePrevious;
-			mouseUp = !mouseHeld && mousePrevious;
-			mousePrevious = mouseHeld;
 		}
 
 		internal static void Clear()
 		{
 			axes.Clear(); held.Clear(); previous.Clear(); down.Clear(); up.Clear();
-			mouseHeld = mousePrevious = mouseDown = mouseUp = false;
 			touchList = new Touch[0];
 		}
 
@@ -698,9 +675,9 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetButtonUp(string name) { return up.Contains(name); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 	}

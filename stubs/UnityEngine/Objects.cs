@@ -48,11 +48,9 @@ namespace UnityEngine
 		[NonSerialized] internal List<Component> components = new List<Component>();
 		[NonSerialized] internal bool isPrefab;
 		[NonSerialized] internal bool activeSelfValue = true;
-		[NonSerialized] internal int order;
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -86,19 +84,19 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
+		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			List<T> list = new List<T>();
-			Collect(this, list, includeInactive);
+			Collect(this, list);
 			return list.ToArray();
 		}
-		static void Collect<T>(GameObject go, List<T> list, bool includeInactive) where T : class
+		static void Collect<T>(GameObject go, List<T> list) where T : class
 		{
-			if (go.destroyed || (!includeInactive && !go.activeInHierarchy)) return;
+			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.components)
 				if (!c.destroyed && c is T) list.Add(c as T);
 			foreach (Transform child in go.transform.children.ToArray())
-				Collect(child.gameObject, list, includeInactive);
+				Collect(child.gameObject, list);
 		}
 
 		/// <summary>Calls the method of that name on every script of this object, as Unity does.</summary>
@@ -143,8 +141,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
+		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
 
 		public Collider2D collider2D { get { return owner.collider2D; } }
 		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
@@ -194,7 +191,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal object waitFor;
 		internal int waitFrame;
 		internal float waitUntil;

@@ -37,7 +37,6 @@ namespace UnityEngine
 	{
 		public Vector2 size = Vector2.one;
 		public Vector2 offset;
-		public Vector2 center { get { return offset; } set { offset = value; } }
 
 		public override Bounds bounds
 		{
@@ -54,7 +53,6 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1f;
-		public float mass = 1f;
 		public bool isKinematic;
 		[NonSerialized] internal Vector2 force;
 
@@ -65,18 +63,13 @@ namespace UnityEngine
 	{
 		public Collider2D collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
 		public Vector2 point;
-		public float fraction;
-		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
@@ -110,7 +103,7 @@ namespace UnityEngine
 			{
 				if (!rb.isKinematic)
 				{
-					rb.velocity += gravity * rb.gravityScale * dt + rb.force / rb.mass * dt;
+					rb.velocity += gravity * rb.gravityScale * dt + rb.force * dt;
 					Move(rb, rb.velocity * dt, cols, body);
 				}
 				else rb.transform.position += (Vector3)(rb.velocity * dt);
@@ -267,7 +260,7 @@ namespace UnityEngine
 				if (SegmentBox(start, d, b.min, b.max, out t) && t < bestT)
 				{
 					bestT = t;
-					best = new RaycastHit2D { collider = c, point = start + d * t, fraction = t, distance = d.magnitude * t };
+					best = new RaycastHit2D { collider = c, point = start + d * t };
 				}
 			}
 			return best;
@@ -307,14 +300,13 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		public Vector3 center;
 
 		public override Bounds bounds
 		{
 			get
 			{
 				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.TransformPoint(center), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
+				return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
 			}
 		}
 	}
@@ -322,8 +314,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
@@ -342,7 +332,7 @@ namespace UnityEngine
 				if (Physics2D.SegmentBox(ray.origin, ray.direction, b.min, b.max, out t, 3, maxDistance) && t < best)
 				{
 					best = t;
-					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(t), distance = t };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return hitInfo.collider != null;

@@ -10,11 +10,9 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public int cullingMask = -1;
-		public float depth;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 
