@@ -53,11 +53,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			all.Clear();
-			coroutines.Clear();
-			toStart.Clear();
-			destroyQueue.Clear();
-			Physics2D.Clear();
+			ClearScene();
 			Log.Clear();
 			GuiLabels.Clear();
 			Input.Clear();
@@ -69,6 +65,16 @@ namespace UnityEngine
 			pendingLevel = null;
 			building = inFrame = false;
 			Application.loadedLevelName = "";
+		}
+
+		/// <summary>Forgets the scene's objects and what was pending for them.</summary>
+		static void ClearScene()
+		{
+			all.Clear();
+			coroutines.Clear();
+			toStart.Clear();
+			destroyQueue.Clear();
+			Physics2D.Clear();
 		}
 
 		internal static void Register(GameObject go)
@@ -442,11 +448,7 @@ namespace UnityEngine
 				go.destroyed = true;
 				foreach (Component c in go.components) c.destroyed = true;
 			}
-			all.Clear();
-			coroutines.Clear();
-			toStart.Clear();
-			destroyQueue.Clear();
-			Physics2D.Clear();
+			ClearScene();
 			Application.loadedLevelName = name;
 			building = true;
 			try { levelBuilder(name); }

@@ -202,15 +202,7 @@ namespace UnityEngine
 
 		static bool InMask(Collider2D c, int mask) { return (mask & (1 << c.gameObject.layer)) != 0; }
 
-		public static Collider2D OverlapPoint(Vector2 point, int layerMask = -5)
-		{
-			foreach (Collider2D c in Colliders())
-			{
-				Bounds b = c.bounds;
-				if (InMask(c, layerMask) && point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y) return c;
-			}
-			return null;
-		}
+		public static Collider2D OverlapPoint(Vector2 point, int layerMask = -5) { return OverlapArea(point, point, layerMask); }
 
 		public static Collider2D OverlapArea(Vector2 pointA, Vector2 pointB, int layerMask = -5)
 		{
