@@ -317,9 +317,8 @@ public class BossTrex : Boss
 		if ( currentHealth <= 0 || curState.nameHash == hash.wakeUpState )	// If the boss is dead or still waking up, then don't proceed to hurt.
 		    return;
 	    
-		// The damage from one hit is applied to the shield and, if that breaks the shield, to
-		// health as well. For example, a shield of 3 hit for 5 goes to -2 and health also loses
-		// the full 5; the overflow is not subtracted first.
+		// The damage from one hit is applied to the shield and, if that breaks the shield, its
+		// overflow to health. For example, a shield of 3 hit for 5 goes to -2 and health loses 2.
 		if ( currentShield > 0 )											// If the shield is not yet dead, play shield effects.
 	    {
 	        currentShield -= _damage;										// Calculate damages and subtract shield HP.
@@ -337,6 +336,8 @@ public class BossTrex : Boss
 				anim.SetTrigger(hash.StunTrigger);							// Trex does a tantrum.
 
 		        isRangedAttackInProgress = false;							// Stop firing any bullets.
+
+				_damage = -currentShield;									// Only the overflow reaches health.
 	        }
 	    }
 
@@ -365,9 +366,8 @@ public class BossTrex : Boss
 	    else
 	    {
 		    // Random.Range(0, 10) returns 0 to 9. With randomGrowlChance 2 the growl fires on
-		    // values 9 only (greater than 8), so about a 1-in-10 chance. The chance is lower than
-		    // the field comment implies, and a value of 0 or 1 can never trigger it.
-		    if ( Random.Range(0, 10 ) > 10- randomGrowlChance )						// If the health is not yet dead, random shake to scare player!
+		    // values 8 and 9, so a 2-in-10 chance; 0 never fires and 10 always does.
+		    if ( Random.Range(0, 10 ) >= 10- randomGrowlChance )						// If the health is not yet dead, random shake to scare player!
 		    {
 				camShake.Shake(growlShakeIntensity, growlShakeDecay);
 

@@ -181,7 +181,7 @@ public class Doctore : Enemy
 		// Exit teleport
 		yield return new WaitForSeconds(teleportEnterDelay);	// Wait for delay before adding additional particle effect 
 
-		Instantiate(teleportEnterParticle, _Destination, Quaternion.identity);		// Teleport particle deploys at new location.
+		Instantiate(teleportExitParticle, _Destination, Quaternion.identity);		// Teleport particle deploys at new location.
 
 		yield return new WaitForSeconds(.3f);	// Wait for delay before enabling sprite at new location.
 

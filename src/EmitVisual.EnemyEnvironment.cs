@@ -52,9 +52,9 @@ public class EnemyEnvironment : MonoBehaviour
 		int precentOfHelath = (currentHealth * 100 / health);
 		Sprite finalSprite = null;
 
-		// Once health is below zero, the entry with the lowest threshold is used and the range
-		// search is skipped.
-		if (currentHealth < 0) {
+		// Once health is below zero or below the lowest threshold, the entry with the lowest
+		// threshold is used and the range search is skipped.
+		if (currentHealth < 0 || precentOfHelath < visualPerDamagePercent [0].healthPercent) {
 			finalSprite = visualPerDamagePercent [0].visualSprite;
 			gameObject.GetComponent<SpriteRenderer>().sprite = finalSprite;
 			return;

@@ -893,8 +893,8 @@ public int GetArmor(int _level){
 			MasterAudio.FireCustomEvent("ZombieBulletHits");
 		}
 		
-		//death stuff
-		if(currentHealth <= 0){
+		//death stuff, once: only the hit that takes the last health
+		if(currentHealth <= 0 && currentHealth + _damage > 0){
 			Death();
 		}
 		
@@ -955,7 +955,7 @@ public int GetArmor(int _level){
 	public void StartBleeding(int _damage, float _time){
 		// Bleeding starts only once every protection the enemy has is used up. With intact armour
 		// or shield the call does nothing.
-		if((!hasArmor && !hasShield) || (currentArmor <= 0 && hasArmor) || (currentShield <= 0 && hasShield)){
+		if((!hasArmor || currentArmor <= 0) && (!hasShield || currentShield <= 0)){
 			bleedTimer = _time;
 			
 			isBleeding = true;
@@ -972,6 +972,7 @@ public int GetArmor(int _level){
 				
 				bleedCounter = 0;
 				bleedDelayCounter = 0;
+				return;
 			}
 			
 			// A tick lands whenever the elapsed time passes the whole-second count. Hits come on

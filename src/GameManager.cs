@@ -698,13 +698,12 @@ public class GameManager : MonoBehaviour
 
 			necroStones[i].gameObject.SetActive(false);
 		}
-		// This only logs a message. The loop below would still index past the end of the values
-		// list and throw.
+		// This only logs a message. The loop below then activates every stone there is.
 		if(levelEndDoor.crystalsToBreak > necroStones.Length)
 		{
 			print("Not enough NecroStones");
 		}
-		for(int j = 0; j < levelEndDoor.crystalsToBreak; j++)
+		for(int j = 0; j < levelEndDoor.crystalsToBreak && j < necroStones.Length; j++)
 		{
 			necroStones[randomNumberKeys.Values[j]].gameObject.SetActive(true);
 		}

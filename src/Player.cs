@@ -878,14 +878,14 @@ public class Player : MonoBehaviour
     //================================BEINGHIT AND DIE STUFF==============================================
     public void Hurt(int _damage)
     {
-        // Health is clamped to zero, and Death runs on every hit that leaves health at zero or
-        // below, including hits taken after death.
+        // Health is clamped to zero, and Death runs once, on the hit that takes the last health.
         currentHealth -= _damage;
         damageEffects.Blink(damageEffectsWait, damageEffectsBlink);
         if (currentHealth <= 0)
         {
+            if (currentHealth + _damage > 0)
+                Death();
             currentHealth = 0;
-            Death();
         }
     }
 

@@ -20,11 +20,10 @@ public class ShopPurchase : MonoBehaviour {
 		if (level >= player.playerBaseStatsPerlevel.Length - 1) 
 			return;
 
-		// At -1, stats are raised before the money is taken. In the other branch, the money is
-		// taken first.
+		// The money is taken first, so the refreshed shop rows show the new balance.
 		if (level == -1 && gameManager.money >= player.playerBaseStatsPerlevel[0].cost) {
-			levelUpPlayer();
 			gameManager.RemoveMoney(player.playerBaseStatsPerlevel[0].cost);
+			levelUpPlayer();
 		} else if (level > -1 && gameManager.money >= player.playerBaseStatsPerlevel[level + 1].cost) {
 			gameManager.RemoveMoney(player.playerBaseStatsPerlevel[level + 1].cost);
 			levelUpPlayer();

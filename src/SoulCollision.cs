@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class SoulCollision : MonoBehaviour
 {
@@ -14,7 +15,7 @@ public class SoulCollision : MonoBehaviour
         // Only hits on the Collidable layer start the countdown.
         if (_other.gameObject.layer == LayerMask.NameToLayer("Collidable"))
         {
-            CountDown();
+            StartCoroutine(CountDown());
         }
     }
 
@@ -40,7 +41,7 @@ public class SoulCollision : MonoBehaviour
         Destroy(gameObject.transform.parent.gameObject);
     }
 
-    void CountDown()
+    IEnumerator CountDown()
     {
         float _timer = time;
 
@@ -51,6 +52,7 @@ public class SoulCollision : MonoBehaviour
             {
                 DisableCollider();
             }
+            yield return null;
         }
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class SoulSpawner : MonoBehaviour
 {
@@ -61,10 +62,10 @@ public class SoulSpawner : MonoBehaviour
 
         spawnTimer = 0f;
         destroy = _destroy;
-        Spawn(spawnTimes);
+        StartCoroutine(Spawn(spawnTimes));
     }
 
-    void Spawn(float[] _spawnTimes)
+    IEnumerator Spawn(float[] _spawnTimes)
     {
         while(true)
         {
@@ -100,6 +101,7 @@ public class SoulSpawner : MonoBehaviour
                     break;
                 }
             }
+            yield return null;
         }
     }
 

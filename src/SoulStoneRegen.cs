@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// A crystal whose health and last-touch time are saved in PlayerPrefs under keys built from
@@ -25,14 +26,12 @@ public class SoulStoneRegen : SoulStone
 
 		//if no prefs are present, make new prefs
 		if (!PlayerPrefs.HasKey (timeString))
-			PlayerPrefs.SetString (timeString, DateTime.UtcNow.ToString ());
+			PlayerPrefs.SetString (timeString, DateTime.UtcNow.ToString (CultureInfo.InvariantCulture));
 
 		//load string and convert to DateTime
 		lastTimeString = PlayerPrefs.GetString (timeString);
-		// The stored string comes from DateTime.ToString, which depends on the current culture.
-		// Parse uses the same culture, so the value must be written and read under matching
-		// settings.
-		lastTime = DateTime.Parse (lastTimeString);
+		// Written and read in the invariant culture, so a change of the device's culture keeps it.
+		lastTime = DateTime.Parse (lastTimeString, CultureInfo.InvariantCulture);
 
 		//if we havent set up the health, set it as its current health
 		if(!PlayerPrefs.HasKey(healthString))
@@ -43,9 +42,10 @@ public class SoulStoneRegen : SoulStone
 
 		//calculate new health and apply from last touch to now - save it
 		currentHealth = CalculateHealthRegen ();
-		// The current time is saved on every load as well as on every hit. Regrowth is therefore
-		// measured from the most recent load or hit.
-		SaveSoulStone (currentHealth);
+		// Saved on load only once full: a floored partial point saved with a fresh time would be
+		// lost. Regrowth is otherwise measured from the last hit.
+		if (currentHealth >= health)
+			SaveSoulStone (currentHealth);
 		
 		// Init runs after currentHealth is loaded, so the sprite and collider reflect the regrown
 		// health rather than full health.
@@ -104,7 +104,7 @@ public class SoulStoneRegen : SoulStone
 	// How to save this particular soul stone.
 	void SaveSoulStone(int _health)
 	{
-		PlayerPrefs.SetString (timeString, DateTime.UtcNow.ToString ());
+		PlayerPrefs.SetString (timeString, DateTime.UtcNow.ToString (CultureInfo.InvariantCulture));
 		PlayerPrefs.SetInt (healthString, currentHealth);
 	}
 	

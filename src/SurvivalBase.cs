@@ -20,13 +20,13 @@ public class SurvivalBase : EnemyEnvironment
 	public override void Hurt(int _damage)
 	{
 		currentHealth -= _damage;
-		if (currentHealth <= 0)
+		if (currentHealth <= 0 && currentHealth + _damage > 0)
 			Death ();
 	}
 	
 	protected override void Death()
 	{
-		// Death is not guarded, so every hit at or below zero health reports gameLost again.
+		// Hurt calls this once, on the hit that takes the last health.
 		survivalManager.Feedback (SURVIVALFEEDBACK.gameLost);
 	}
 }

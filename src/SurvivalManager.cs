@@ -133,7 +133,7 @@ public class SurvivalManager : MonoBehaviour
 	{
 		// After wave maxWaves the game is won and waveInProgress stays true, so no further wave
 		// starts.
-		if (waveNumber >= maxWaves)	EndGame();
+		if (waveNumber >= maxWaves)	StartCoroutine (EndGame());
 		else
 		{
 			Feedback (SURVIVALFEEDBACK.waveEnd);
@@ -169,9 +169,10 @@ public class SurvivalManager : MonoBehaviour
 #endregion
 
 #region Other Functions
-	private void EndGame()
+	private System.Collections.IEnumerator EndGame()
 	{
 		Feedback (SURVIVALFEEDBACK.gameWon);
+		yield return new WaitForSeconds (1f);	// the victory text stays its second
 		Application.LoadLevel ("MainMenu");
 	}
 

@@ -19,13 +19,10 @@ public class TeleportDoor : MonoBehaviour {
 
     void OnTriggerStay2D(Collider2D _other)
     {
+        // Other colliders in the trigger leave the flag alone; OnTriggerExit2D clears it.
         if(_other.tag == "Player")
         {
             isPlayerInTrigger = true;
-        }
-        else
-        {
-            isPlayerInTrigger = false;
         }
 
         if(_other == null)

@@ -317,10 +317,19 @@ public class CombatTests
 		z.StartBleeding(5, 2f);		// no longer armoured: it bleeds
 		Play.Type("frames 70");
 		Assert.Equal(50, z.currentHealth);
+		Play.Type("frames 100");		// the bleed ends with no extra tick, and the next one bites at once
+		Assert.Equal(45, z.currentHealth);
+		z.StartBleeding(5, 0.5f);
+		Play.Type("frames 1");
+		Assert.Equal(40, z.currentHealth);
 
 		p.Hurt(100);
-		Assert.Contains("EnemyDeath", Play.Type("frames 1"));
+		p.Hurt(100);		// a second hit in the same frame kills no second time
+		string death = Play.Type("frames 1");
+		Assert.Contains("EnemyDeath", death);
+		Assert.DoesNotContain("EnemyDeath x2", death);
 		Assert.Null(GameObject.Find("PolearmZombie"));
+		Play.Type("frames 120");
 		Assert.NotEmpty(Play.All<CurrencySoul>());
 	}
 
@@ -335,10 +344,13 @@ public class CombatTests
 		Assert.True(z.stunned && z.stunParticle.activeSelf);
 		Assert.Equal(LayerMask.NameToLayer("EnemyStunned"), z.gameObject.layer);
 		z.SlowDown(1f, 100);
+		z.hasShield = true;		// a broken shield: the whole armour still stops the bleeding
+		int armor = z.currentArmor;
 		z.StartBleeding(5, 2f);
 		Play.Type("frames 80");
 		Assert.False(Play.Field<bool>(z, "slowRunBool"));
 		Assert.Equal(60, z.currentHealth);
+		Assert.Equal(armor, z.currentArmor);
 		Play.Type("frames 200");
 		Assert.False(z.stunned);
 		Assert.Equal(LayerMask.NameToLayer("Enemy"), z.gameObject.layer);
@@ -417,8 +429,8 @@ public class CombatTests
 		boss.Hurt(25);
 		Assert.Equal(200, boss.currentHealth);
 		Assert.Equal(15, boss.currentShield);
-		boss.Hurt(25);		// breaks the shield, and the whole hit goes to health too
-		Assert.Equal(175, boss.currentHealth);
+		boss.Hurt(25);		// breaks the shield, and only the overflow goes to health
+		Assert.Equal(190, boss.currentHealth);
 		Assert.False(boss.shieldTex.gameObject.activeSelf);
 
 		// Beside the jaws each swing costs 10 from its reach and 10 from the bite.

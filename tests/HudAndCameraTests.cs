@@ -106,7 +106,7 @@ public class HudAndCameraTests
 			else
 			{
 				Assert.Contains("Victory!", end);
-				Assert.StartsWith("MainMenu", end);
+				Assert.StartsWith("MainMenu", Play.Type("frames 61"));
 			}
 		}
 	}

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,11 +25,14 @@ public class SoulAndBreakableTests
 	public void TheSpawnerPaysTheWholeAmountInAtMostTenSoulsAndHealthSoulsHeal()
 	{
 		Play.Start("1001");
-		Play.Type("frames 1");		// the spawner counts frame time: it runs inside a frame
+		Assert.Contains("in safe house", Play.Type("Horizontal=-1 x113"));		// the zombies keep off
 		SoulSpawner spawner = Play.Find<Pots>("Pots").soulSpawner;
+		spawner.transform.position = new Vector3(61f, 1f, 0f);		// out of the hero's reach
 		foreach (var (total, count, most) in new[] { (7, 7, 1), (37, 8, 5), (150, 10, 15) })
 		{
 			spawner.StartSpawning(total, 0);
+			Assert.True(Play.All<CurrencySoul>().Length < count);		// one after another, over frames
+			Play.Type("frames 330");
 			CurrencySoul[] souls = Play.All<CurrencySoul>();
 			Assert.Equal(total, souls.Sum(s => s.soulAmmount));
 			Assert.Equal(count, souls.Length);
@@ -36,18 +41,27 @@ public class SoulAndBreakableTests
 			Engine.Frame();
 		}
 
+		// A soul that lands stays loose for 0.8 s before it settles.
+		spawner.StartSpawning(1, 0);
+		for (int i = 0; i < 60 && Play.All<CurrencySoul>().Length == 0; i++) Engine.Frame();
+		Rigidbody2D body = Play.All<CurrencySoul>()[0].rigidbody2D;
+		Play.Type("frames 36");
+		Assert.False(body.isKinematic);
+		Play.Type("frames 60");
+		Assert.True(body.isKinematic);
+
 		// Health souls heal by their amount in percent of base health, up to it, and add no money.
 		SoulSpawner health = Play.Find<Zombie>("Zombie").healthSpawner;
 		health.transform.parent = null;		// as the enemy's HealthDrop does
 		health.transform.position = Play.Hero.transform.position + new Vector3(0, 1, 0);
 		Play.Hero.Hurt(50);
 		health.StartSpawning(20, 0);
-		string status = Play.Type("frames 60");
+		string status = Play.Type("frames 150");
 		Assert.Contains("hp 70 ", status);
 		Assert.Contains("HealthPickUp", status);
 		Assert.Equal(0, Play.Game.money);
 		health.StartSpawning(40, 0);
-		Assert.Contains("hp 100 ", Play.Type("frames 60"));
+		Assert.Contains("hp 100 ", Play.Type("frames 150"));
 	}
 
 	[Fact]
@@ -60,7 +74,7 @@ public class SoulAndBreakableTests
 		Assert.DoesNotContain("CrystalDamage", first);
 		Assert.Contains("money 0 ", Play.Type("frames 60"));
 		Assert.Contains("PotDeath", Play.Type("Melee"));
-		Assert.Contains("money 5 ", Play.Type("frames 90"));
+		Assert.Contains("money 5 ", Play.Type("frames 240"));
 		Assert.False(Play.Find<Pots>("Pots").collider2D.enabled);
 		Assert.DoesNotContain("Pot", Play.Type("Melee"));
 	}
@@ -77,7 +91,8 @@ public class SoulAndBreakableTests
 		stone.Hurt(100);
 		Assert.Contains("CrystalDeath", Play.Type("frames 1"));
 		Assert.False(stone.collider2D.enabled);
-		Assert.Equal(6, Play.All<CurrencySoul>().Sum(s => s.soulAmmount));
+		Play.Type("frames 120");
+		Assert.Equal(6, Play.All<CurrencySoul>().Sum(s => s.soulAmmount) + Play.Game.money);
 
 		SoulStoneRegen regen = Play.Find<SoulStoneRegen>("SoulStoneRegen");
 		regen.Hurt(1);
@@ -87,15 +102,19 @@ public class SoulAndBreakableTests
 		Play.Restart("1001");
 		Assert.False(Play.Find<SoulStoneRegen>("SoulStoneRegen").collider2D.enabled);
 
-		// Half the regrow time (60 minutes) gives back half of 3 health, floored; a clock set back
-		// keeps the saved health.
-		PlayerPrefs.SetString("SoulStoneMission1StoneTime", DateTime.UtcNow.AddMinutes(-30).ToString());
+		// Half the regrow time (60 minutes) gives back half of 3 health, floored; the half point
+		// is kept over a load, so 15 more minutes make 2.25; a clock set back keeps the saved health.
+		const string time = "SoulStoneMission1StoneTime";
+		PlayerPrefs.SetString(time, DateTime.UtcNow.AddMinutes(-30).ToString(CultureInfo.InvariantCulture));
 		Play.Restart("1001");
-		Assert.Equal(1, PlayerPrefs.GetInt("SoulStoneMission1StoneHealth"));
+		Assert.Equal(1, Play.Field<int>(Play.Find<SoulStoneRegen>("SoulStoneRegen"), "currentHealth"));
 		Assert.True(Play.Find<SoulStoneRegen>("SoulStoneRegen").collider2D.enabled);
-		PlayerPrefs.SetString("SoulStoneMission1StoneTime", DateTime.UtcNow.AddDays(1).ToString());
+		PlayerPrefs.SetString(time, DateTime.Parse(PlayerPrefs.GetString(time), CultureInfo.InvariantCulture).AddMinutes(-15).ToString(CultureInfo.InvariantCulture));
 		Play.Restart("1001");
-		Assert.Equal(1, PlayerPrefs.GetInt("SoulStoneMission1StoneHealth"));
+		Assert.Equal(2, Play.Field<int>(Play.Find<SoulStoneRegen>("SoulStoneRegen"), "currentHealth"));
+		PlayerPrefs.SetString(time, DateTime.UtcNow.AddDays(1).ToString(CultureInfo.InvariantCulture));
+		Play.Restart("1001");
+		Assert.False(Play.Find<SoulStoneRegen>("SoulStoneRegen").collider2D.enabled);
 	}
 
 	[Fact]
@@ -108,8 +127,8 @@ public class SoulAndBreakableTests
 		Pots pots = Play.Find<Pots>("Pots");
 		pots.Hurt(1);
 		pots.Hurt(1);
-		Play.Type("frames 1");
-		Assert.Equal(5 + 2, Play.All<CurrencySoul>().Sum(s => s.soulAmmount));
+		Play.Type("frames 240");
+		Assert.Equal(5 + 2, Play.All<CurrencySoul>().Sum(s => s.soulAmmount) + Play.Game.money);
 	}
 }
 
@@ -233,8 +252,11 @@ public class DoorTests
 		Play.Type("Horizontal=-1 x150");
 		Assert.Null(GameObject.Find("WorldKey"));
 		Assert.Equal(1, PlayerPrefs.GetInt("WorldbostonKeys"));
+		GameObject zombie = UnityEngine.Object.Instantiate(Play.Find<Zombie>("Zombie").gameObject, Play.Hero.transform.position + new Vector3(0.5f, 1f, 0f), Quaternion.identity) as GameObject;
+		Play.Type("frames 2");		// a zombie behind the hero in the door stops no teleport
 		Assert.Contains("hero 56.0,", Play.Type("Melee"));
-		Play.Type("frames 30");
+		UnityEngine.Object.Destroy(zombie);
+		Play.Type("frames 250");		// its slow wears off
 		Assert.Contains("UseText=Teleport to mission 2", Play.Type("Horizontal=-1 x22"));
 		Play.Type("Jump");
 		Assert.StartsWith("1001", Play.Type("frames 60"));			// the portal is not open yet
@@ -350,6 +372,9 @@ public class DeathTests
 		Assert.DoesNotContain("in safe house", Play.Type("Horizontal=1 x60"));
 		Play.Game.currentOneHanded.LevelUP();
 		Play.Hero.Hurt(1000);
+		File.Delete(PlayerPrefs.FilePath);
+		Play.Hero.Hurt(10);		// no second death, so no second save
+		Assert.False(File.Exists(PlayerPrefs.FilePath));
 		Assert.DoesNotContain("paused", Play.Type("frames 110"));
 		Assert.Contains("paused", Play.Type("frames 15"));
 		Assert.Equal(1, PlayerPrefs.GetInt("PistolLVL"));					// saved on death
