@@ -5,8 +5,8 @@ public class BackgroundParallaxAlt : MonoBehaviour
 	public float delay;
 	public bool followCam = false;
 	private GameManager gameManager;
-	private Transform camera;
-	private float camPos;
+	private Transform player;
+	private float startX;
 	private Vector3 previousCamPos;
 	
 #region Start/Initialize/Feedback
@@ -17,17 +17,17 @@ public class BackgroundParallaxAlt : MonoBehaviour
 
 	void Start()
 	{
-		camPos = gameManager.currentPlayerChar.transform.position.x;
+		startX = gameManager.currentPlayerChar.transform.position.x;
 		// The reference point is the player character's transform, not a camera.
-		camera = gameManager.currentPlayerChar.transform;
+		player = gameManager.currentPlayerChar.transform;
 	}
 
 	void Update()
 	{
 		if (followCam)
-			transform.position = new Vector3 ((camera.position.x - camPos) / delay, transform.position.y, transform.position.z);
+			transform.position = new Vector3 ((player.position.x - startX) / delay, transform.position.y, transform.position.z);
 		else
-			transform.position = new Vector3 ((camPos - camera.position.x) / delay, transform.position.y, transform.position.z);
+			transform.position = new Vector3 ((startX - player.position.x) / delay, transform.position.y, transform.position.z);
 	}
 
 #endregion

@@ -78,7 +78,7 @@ public class BossTrex : Boss
 	private float attackTimer = -6;						// The timer which counts the time between each fire event.
 	private bool attackInProgress;						// Bool flag for attacking.
 
-	private bool colorSet;								// To check whether the shield is set or not.
+	private bool shieldSet;								// To check whether the shield is set or not.
 
 	private int shootCounter;							// Shot counter.
 
@@ -121,9 +121,9 @@ public class BossTrex : Boss
 
 			// Runs once, the first time the animator reaches idle after the wake-up sequence.
 			// Until then isSleeping blocks every attack and the invincible shield sprite stays on.
-			if ( !colorSet && curState.nameHash == hash.idleState )
+			if ( !shieldSet && curState.nameHash == hash.idleState )
 			{
-				colorSet = true;							// This is to set the shield.
+				shieldSet = true;							// This is to set the shield.
 
 				shieldInvincible.gameObject.SetActive(false);// Disable the invincible shield sprite.
 

@@ -60,11 +60,11 @@ public class CameraFollow : MonoBehaviour
         float targetX = transform.position.x;
         float targetY = transform.position.y;
 
-        Vector3 v3 = Vector3.zero;
-        Vector3 v4 = new Vector3(player.position.x, player.position.y, transform.position.z);
+        Vector3 velocity = Vector3.zero;
+        Vector3 playerPosition = new Vector3(player.position.x, player.position.y, transform.position.z);
         // With zero smooth time and a fresh zero velocity, the tracker lands on or right next to
         // the player's position each frame.
-        playerTracker.position = Vector3.SmoothDamp(transform.position, v4, ref v3, 0f);
+        playerTracker.position = Vector3.SmoothDamp(transform.position, playerPosition, ref velocity, 0f);
 
         // The camera closes xSmooth*deltaTime of the gap per frame. E.g. 8 * 0.016 = 0.128, so
         // about 13% at 60 fps. Lerp clamps the factor at 1, so it snaps on frames longer than 1/8

@@ -49,10 +49,10 @@ public class CameraShake : MonoBehaviour
         
         if (shakeIntensity > 0)
         {
-            Vector3 newPosition = Random.insideUnitSphere;
+            Vector3 randomOffset = Random.insideUnitSphere;
             // Offsets from the position captured in Shake, so jitter does not build up frame to
             // frame.
-            transform.position = originalPosition + newPosition * shakeIntensity;
+            transform.position = originalPosition + randomOffset * shakeIntensity;
             shakeIntensity -= shakeDecay * Time.deltaTime;
         }
     

@@ -8,33 +8,33 @@ public class DoctoreWeapon : Ranged
 
     public void DoctoreAttack(int _type, DIRECTION _dir)
     {
-        Transform[] tempArray = null;
+        Transform[] spawnPoints = null;
 
-        // Any _type other than 0-2 leaves tempArray null.
+        // Any _type other than 0-2 leaves spawnPoints null.
         switch(_type)
         {
             case 0:
 
-                tempArray = this.Attack1;
+                spawnPoints = this.Attack1;
             
                 break;
 
             case 1:
                 
-                tempArray = this.Attack2;
+                spawnPoints = this.Attack2;
 
                 break;
 
             case 2:
 
-                tempArray = this.Attack3;
+                spawnPoints = this.Attack3;
 
                 break;
         }
 
-        for(int i = 0; i < tempArray.Length; i++)
+        for(int i = 0; i < spawnPoints.Length; i++)
         {
-            this.SpawnBullet(tempArray[i], _dir);
+            this.SpawnBullet(spawnPoints[i], _dir);
         }
     }
 
@@ -68,10 +68,10 @@ public class DoctoreWeapon : Ranged
         bullet.GetComponent<Rigidbody2D>().AddForce(force * this.bulletSpeed);
 
         //get the projectile
-        Projectile projectile = bullet.GetComponent<Projectile>();
+        Projectile projectileScript = bullet.GetComponent<Projectile>();
         // Each bullet takes this weapon's current level damage when it spawns.
-        projectile.AppendWeaponBaseDamage(this.GetDamage());
-        projectile.parentWeapon = this;
+        projectileScript.AppendWeaponBaseDamage(this.GetDamage());
+        projectileScript.parentWeapon = this;
 
     } //SpawnBullet()
 

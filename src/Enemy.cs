@@ -130,7 +130,7 @@ public class Enemy : MonoBehaviour {
 	
 	protected float stunnedTimer;
 	
-	protected float aggroRunCooldownTimer;
+	protected float aggroRunDurationTimer;
 	protected float aggroRunWaitTimer;
 	protected bool  aggroRunBool;
 	
@@ -354,8 +354,8 @@ public int GetArmor(int _level){
 			if(aggroRunWaitTimer > 0){
 				aggroRunWaitTimer -= Time.deltaTime;
 			}
-			if(aggroRunCooldownTimer > 0){
-				aggroRunCooldownTimer -= Time.deltaTime;
+			if(aggroRunDurationTimer > 0){
+				aggroRunDurationTimer -= Time.deltaTime;
 			}
 			if(slowRunWaitTimer > 0){
 				slowRunWaitTimer -= Time.deltaTime;
@@ -375,10 +375,10 @@ public int GetArmor(int _level){
 				if(aggroTimer > 0){
 					if(aggroRunWaitTimer <= 0 && !aggroRunBool){
 						aggroRunBool = true;
-						aggroRunCooldownTimer = aggroRunDuration;
+						aggroRunDurationTimer = aggroRunDuration;
 					}
 					
-					if(aggroRunCooldownTimer <= 0 && aggroRunBool){
+					if(aggroRunDurationTimer <= 0 && aggroRunBool){
 						aggroRunWaitTimer = aggroRunCD;
 						aggroRunBool = false;
 					}
@@ -392,7 +392,7 @@ public int GetArmor(int _level){
 					}
 				}else{
 					aggroRunBool = false;
-					aggroRunCooldownTimer = 0;
+					aggroRunDurationTimer = 0;
 					aggroRunWaitTimer = 0;
 					
 					currentHSpeedG = Mathf.Lerp (currentHSpeedG, hSpeedG, 2f * Time.deltaTime);
@@ -749,11 +749,11 @@ public int GetArmor(int _level){
 		}
 	}
 	
-	public void MeleeColliderControl(string _string){
-		if(_string == "enable"){
+	public void MeleeColliderControl(string _state){
+		if(_state == "enable"){
 			meleeCollider.enabled = true;
 		}
-		if(_string == "disable"){
+		if(_state == "disable"){
 			meleeCollider.enabled = false;
 		}
 			
@@ -803,10 +803,10 @@ public int GetArmor(int _level){
 	
 	/// <summary>
 	/// The timer has three states. Below -5 means idle, and the weapon's delay is loaded. From 0 up
-	/// it counts down. Between -5 and 0 the attack has finished: _bool is cleared and the timer
+	/// it counts down. Between -5 and 0 the attack has finished: _attackInProgress is cleared and the timer
 	/// goes back to the idle value -6.
 	/// </summary>
-	public void FiringDelayTimer(WEAPONTYPE _weaponType, ref bool _bool, ref float _timer){
+	public void FiringDelayTimer(WEAPONTYPE _weaponType, ref bool _attackInProgress, ref float _timer){
 		// The threshold -5 has to stay below 0 and above the -6 reset value, or the delay would
 		// never reload.
 		if(_timer < -5){
@@ -825,7 +825,7 @@ public int GetArmor(int _level){
 		if(_timer >= 0f){
 			_timer -= 1f * Time.deltaTime;
 		}else if(_timer < 0){
-			_bool = false;
+			_attackInProgress = false;
 			_timer = -6f;
 		}
 	}

@@ -19,9 +19,9 @@ public class EnemyEnvironment : MonoBehaviour
 		// The sort must happen before the first SetSprite, because SetSprite assumes the
 		// thresholds rise with the index.
 		System.Array.Sort (visualPerDamagePercent, 
-		                   delegate(EnemyEnviromentDamageStats user1, EnemyEnviromentDamageStats user2) 
+		                   delegate(EnemyEnviromentDamageStats _stats1, EnemyEnviromentDamageStats _stats2) 
 		                   {
-			return user1.healthPercent.CompareTo(user2.healthPercent);
+			return _stats1.healthPercent.CompareTo(_stats2.healthPercent);
 		}
 		);
 

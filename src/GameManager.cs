@@ -680,19 +680,19 @@ public class GameManager : MonoBehaviour
 	{
 		NecroStone[] necroStones = FindObjectsOfType(typeof(NecroStone)) as NecroStone[];
 		SortedList<int, int> randomNumberKeys = new SortedList<int, int>();
-		bool unique;
+		bool searching;
 		for(int i =0; i < necroStones.Length; i++)
 		{
-			unique = true;
+			searching = true;
 			// Keys come from a range of 100 values, so more than 100 stones would make this loop
 			// never end.
-			while(unique)
+			while(searching)
 			{
 				int testNum = UnityEngine.Random.Range(0, 100);
 				if(!randomNumberKeys.ContainsKey(testNum))
 				{
 					randomNumberKeys.Add(testNum, i);
-					unique = false;
+					searching = false;
 				}
 			}
 

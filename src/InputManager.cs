@@ -114,11 +114,11 @@ public class InputManager : MonoBehaviour
 		touchInput.Add (TOUCHJOYSTICK.up, BUTTONSTATES.none);
 	}
 
-	public void DisableOrEnableControls (bool _bool)
+	public void DisableOrEnableControls (bool _disable)
 	{
 		// Every action flag is cleared both when disabling and when enabling, so no action stays
 		// latched across the switch.
-		disableControls = _bool;
+		disableControls = _disable;
 
 		buttonsPressed [Buttons.movement] = false;
 		buttonsPressed [Buttons.right] = false;

@@ -660,15 +660,15 @@ public class Player : MonoBehaviour
     {
         Collider2D[] _hitCollider = Physics2D.OverlapAreaAll(meleePoint1.position, meleePoint2.position, ((int)gameManager.currentMelee.collisionLayers));
         // Slow motion starts at most once per swing, however many colliders are hit.
-        bool _SlowMOTIONALEADY = false;
+        bool slowMotionStarted = false;
         for (int i = 0; i < _hitCollider.Length; i++)
         {
             if (_hitCollider[i] != null)
             {
-                if (!_SlowMOTIONALEADY)
+                if (!slowMotionStarted)
                 {
                     FreezeTime.get.StartTimeFreeze(_freezeScale, _freezeDuration, _Delay);
-                    _SlowMOTIONALEADY = true;
+                    slowMotionStarted = true;
                 }
                 gameManager.currentMelee.MeleeDamage(_hitCollider[i]);
 
@@ -677,38 +677,38 @@ public class Player : MonoBehaviour
         }
     }
 
-    public void MeleeTrailControl(string _string)
+    public void MeleeTrailControl(string _state)
     {
-        if (_string == "enable")
+        if (_state == "enable")
         {
             gameManager.meleeTrail.SetActive(true);
         }
-        if (_string == "disable")
+        if (_state == "disable")
         {
             gameManager.meleeTrail.SetActive(false);
 
         }
     }
 
-    public void OneHandedColliderControl(string _string)
+    public void OneHandedColliderControl(string _state)
     {
-        if (_string == "enable")
+        if (_state == "enable")
         {
             gameManager.oneHandedCollider.enabled = true;
         }
-        if (_string == "disable")
+        if (_state == "disable")
         {
             gameManager.oneHandedCollider.enabled = false;
         }
     }
 
-    public void TwoHandedColliderControl(string _string)
+    public void TwoHandedColliderControl(string _state)
     {
-        if (_string == "enable")
+        if (_state == "enable")
         {
             gameManager.twoHandedCollider.enabled = true;
         }
-        if (_string == "disable")
+        if (_state == "disable")
         {
             gameManager.twoHandedCollider.enabled = false;
         }
@@ -800,7 +800,7 @@ public class Player : MonoBehaviour
     /// or more counts down, and a value between -5 and 0 ends the attack. The caller's flag and
     /// timer are updated through ref.
     /// </summary>
-    public void FiringDelayTimer(WEAPONTYPE _weaponType, ref bool _bool, ref float _timer, bool _cQC = false)
+    public void FiringDelayTimer(WEAPONTYPE _weaponType, ref bool _attackInProgress, ref float _timer, bool _cQC = false)
     {
         //inizialization
         if (_timer < -5)
@@ -849,7 +849,7 @@ public class Player : MonoBehaviour
             {
                 twoHandedWeapon.CheckForReload();
             }
-            _bool = false;
+            _attackInProgress = false;
             // The timer goes back to -6, the idle value, so the next attack loads a fresh
             // cooldown.
             _timer = -6;
@@ -916,14 +916,14 @@ public class Player : MonoBehaviour
         gameManager.SaveGame();
         StartCoroutine(gameManager.GameOverScreen(2));
     }
-    public void LockControls(bool _bool)
+    public void LockControls(bool _enabled)
     {
-        PlayerControls[Controls.jump] = _bool;
-        PlayerControls[Controls.movement] = _bool;
-        PlayerControls[Controls.rotation] = _bool;
-        PlayerControls[Controls.melee] = _bool;
-        PlayerControls[Controls.oneHanded] = _bool;
-        PlayerControls[Controls.twoHanded] = _bool;
+        PlayerControls[Controls.jump] = _enabled;
+        PlayerControls[Controls.movement] = _enabled;
+        PlayerControls[Controls.rotation] = _enabled;
+        PlayerControls[Controls.melee] = _enabled;
+        PlayerControls[Controls.oneHanded] = _enabled;
+        PlayerControls[Controls.twoHanded] = _enabled;
     }
     public void SoulTakeEffect()
     {

@@ -98,11 +98,11 @@ public class Ranged : Weapon
 	public override void MeleeDamage(Collider2D _Other){
 		if(_Other.tag =="Enemy"){
 			
-			Enemy tempCurhpScript = _Other.GetComponent<Enemy>();
+			Enemy enemy = _Other.GetComponent<Enemy>();
 			
 			// Enemies take a fifth of the level damage, rounded down: 23 gives 4.
-			tempCurhpScript.CQCHURT(Mathf.FloorToInt(GetDamage() / 5),0);
-			gameManager.hudManager.ShowEnemyBar(tempCurhpScript);
+			enemy.CQCHURT(Mathf.FloorToInt(GetDamage() / 5),0);
+			gameManager.hudManager.ShowEnemyBar(enemy);
 
 			// Turning off the skin's collider stops further hits until it is enabled again.
 			mkStatsPerLevel[GetWeaponMK(weaponLevel)].mkWeaponSkin.gameObject.collider2D.enabled = false;
@@ -111,9 +111,9 @@ public class Ranged : Weapon
 			_Other.GetComponent<EnemyEnvironment>().Hurt(1);
 			mkStatsPerLevel[GetWeaponMK(weaponLevel)].mkWeaponSkin.gameObject.collider2D.enabled = false;
 		}else if(_Other.tag =="Boss"){
-			Boss tempCurhpScript = _Other.GetComponent<Boss>();
-			gameManager.hudManager.ShowEnemyBar(tempCurhpScript);
-			tempCurhpScript.Hurt(1);
+			Boss boss = _Other.GetComponent<Boss>();
+			gameManager.hudManager.ShowEnemyBar(boss);
+			boss.Hurt(1);
 			mkStatsPerLevel[GetWeaponMK(weaponLevel)].mkWeaponSkin.gameObject.collider2D.enabled = false;
 		}
 	}

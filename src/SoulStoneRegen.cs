@@ -56,9 +56,9 @@ public class SoulStoneRegen : SoulStone
 	protected override void Init()
 	{
 		System.Array.Sort (visualPerDamagePercent, 
-		                   delegate(EnemyEnviromentDamageStats user1, EnemyEnviromentDamageStats user2) 
+		                   delegate(EnemyEnviromentDamageStats _stats1, EnemyEnviromentDamageStats _stats2) 
 		                   {
-			return user1.healthPercent.CompareTo(user2.healthPercent);
+			return _stats1.healthPercent.CompareTo(_stats2.healthPercent);
 		}
 		);
 

@@ -76,16 +76,16 @@ public class Weapon : MonoBehaviour
 	//Return true if the last mk is reached else return false
 	public bool CheckForMaxLevelReached(int _level){
 		//Check how many skinLV are set as max level
-		int townIsMaxLvl = 0;
+		int mkLevelsReached = 0;
 		// True only when the level meets every mk requirement; an empty table gives true.
 		for(int i=0;i< mkStatsPerLevel.Length;i++){
 			if(_level >= mkStatsPerLevel[i].mkLevelReq)
-				townIsMaxLvl ++;
+				mkLevelsReached ++;
 			else
 				return false;
 		}
 		
-		if(townIsMaxLvl >= mkStatsPerLevel.Length)
+		if(mkLevelsReached >= mkStatsPerLevel.Length)
 			return true;
 		else
 			return false;
