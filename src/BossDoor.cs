@@ -32,7 +32,7 @@ public class BossDoor : MonoBehaviour
 		{
 			// Stores 1 under the destination name before saving, so the destination is marked
 			// reached.
-			PlayerPrefs.SetInt(destinationMissionNumber.ToString(), 1);
+			PlayerPrefs.SetInt(destinationMissionNumber, 1);
 
 			GameObject.FindWithTag ("GameController").GetComponent<GameManager>().SaveGame();
 			

@@ -284,7 +284,7 @@ public class BossTrex : Boss
 			attackTimer = attackDelay;												// So set the timer to delay the next attack.
 			    
 		if ( attackTimer >= 0 )
-			attackTimer -= 1*Time.deltaTime;										// Then increase the timer for the next attack.
+			attackTimer -= Time.deltaTime;										// Then increase the timer for the next attack.
 		else if ( attackTimer < 0  )												// If the timer is reset, the dharl is free to do another type of attack.
 		{
 			attackInProgress = false;												// Set bool for attack, to be able to attack again.

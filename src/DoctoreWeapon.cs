@@ -42,12 +42,9 @@ public class DoctoreWeapon : Ranged
     {
         //instantiate the bullet
         Quaternion newRot;
-        int dirInt = 0;
 
         if(_dir == DIRECTION.left)
         {
-            dirInt = -1;
-
             // A spawn point's z angle is mirrored as 180 - z when facing left, so the angled
             // spread flips horizontally.
             newRot = Quaternion.Euler(_point.localEulerAngles.x, _point.localEulerAngles.y, 180 - _point.localEulerAngles.z);
@@ -55,12 +52,9 @@ public class DoctoreWeapon : Ranged
         else
         {
             newRot = Quaternion.Euler(_point.localEulerAngles.x, _point.localEulerAngles.y, _point.localEulerAngles.z);
-            dirInt = 1;
         }
 
-        GameObject bullet = null;
-
-        bullet = Instantiate(this.projectile, _point.position, newRot) as GameObject;
+        GameObject bullet = Instantiate(this.projectile, _point.position, newRot) as GameObject;
 
         //fake the forward, because we are using local rotation coordinat system.
         Vector2 force = new Vector2(bullet.transform.right.x, bullet.transform.right.y);

@@ -453,7 +453,7 @@ public int GetArmor(int _level){
 				RotateChar(DIRECTION.left);
 			}
 		}else{
-			flipTimer -= 1f * Time.deltaTime;
+			flipTimer -= Time.deltaTime;
 		}
 	}
 	
@@ -487,7 +487,7 @@ public int GetArmor(int _level){
 				FlipChar();
 			}
 			
-			aggroTimer -= 1f * Time.deltaTime;
+			aggroTimer -= Time.deltaTime;
 		}else{
 			if(forceAggroCountdown){
 				forceAggroCountdown = false;
@@ -742,7 +742,7 @@ public int GetArmor(int _level){
 			if(shouldSwitchHands) SwitchHands(zombieHands.melee);
 			// The integer overload of Random.Range excludes the upper bound, so this picks
 			// animation 0, 1 or 2.
-			anim.SetInteger(hash.meleeRandomInt,Mathf.RoundToInt(Random.Range(0,3)));
+			anim.SetInteger(hash.meleeRandomInt,Random.Range(0,3));
 			anim.SetTrigger(hash.meleeTrigger);
 			
 			meleeAttackInProgress = true;
@@ -823,7 +823,7 @@ public int GetArmor(int _level){
 		}
 		
 		if(_timer >= 0f){
-			_timer -= 1f * Time.deltaTime;
+			_timer -= Time.deltaTime;
 		}else if(_timer < 0){
 			_attackInProgress = false;
 			_timer = -6f;

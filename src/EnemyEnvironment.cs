@@ -50,13 +50,11 @@ public class EnemyEnvironment : MonoBehaviour
 	{
 		// Integer division truncates the percentage: 37 HP of 120 gives 3700 / 120 = 30.
 		int precentOfHelath = (currentHealth * 100 / health);
-		Sprite finalSprite = null;
 
 		// Once health is below zero or below the lowest threshold, the entry with the lowest
 		// threshold is used and the range search is skipped.
 		if (currentHealth < 0 || precentOfHelath < visualPerDamagePercent [0].healthPercent) {
-			finalSprite = visualPerDamagePercent [0].visualSprite;
-			gameObject.GetComponent<SpriteRenderer>().sprite = finalSprite;
+			gameObject.GetComponent<SpriteRenderer>().sprite = visualPerDamagePercent [0].visualSprite;
 			return;
 		}
 
@@ -64,16 +62,14 @@ public class EnemyEnvironment : MonoBehaviour
 			// The last entry has no upper neighbour, so reaching it selects it. This also stops
 			// the index from reading past the end of the array.
 			if (i + 2 > visualPerDamagePercent.Length) {
-				finalSprite = visualPerDamagePercent [i].visualSprite;
-				gameObject.GetComponent<SpriteRenderer>().sprite = finalSprite;
+				gameObject.GetComponent<SpriteRenderer>().sprite = visualPerDamagePercent [i].visualSprite;
 				return;
 			}
 
 			// This picks the entry whose band [its percent, next percent) contains the current
 			// percentage. With thresholds 0, 50 and 100, a value of 70 selects the 50 entry.
 			if (precentOfHelath >= visualPerDamagePercent [i].healthPercent && precentOfHelath < visualPerDamagePercent [i + 1].healthPercent) {
-				finalSprite = visualPerDamagePercent [i].visualSprite;
-				gameObject.GetComponent<SpriteRenderer>().sprite = finalSprite;
+				gameObject.GetComponent<SpriteRenderer>().sprite = visualPerDamagePercent [i].visualSprite;
 				return;
 			}
 		}

@@ -262,7 +262,7 @@ public class GameManager : MonoBehaviour
                 // The collider and trail come from the skin of the MK tier that matches the weapon
                 // level. For example, a level is mapped by GetWeaponMK to an index into
                 // mkStatsPerLevel.
-                meleeCollider = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>() as Collider2D;
+                meleeCollider = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>();
 
                 meleeTrail = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.swordTrail;
 
@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
                 }
                 break;
             case WEAPONTYPE.oneHanded:
-                oneHandedCollider = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>() as Collider2D;
+                oneHandedCollider = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>();
 
                 currentPlayerChar.GetComponent<Player>().backOneHanded.sprite = currentOneHanded.mkStatsPerLevel[currentOneHanded.GetWeaponMK(currentOneHanded.weaponLevel)].mkWeaponSprite;
 
@@ -286,7 +286,7 @@ public class GameManager : MonoBehaviour
                 }
                 break;
             case WEAPONTYPE.twoHanded:
-                twoHandedCollider = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>() as Collider2D;
+                twoHandedCollider = _weapon.mkStatsPerLevel[_weapon.GetWeaponMK(_weapon.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>();
 
                 currentPlayerChar.GetComponent<Player>().backTwoHanded.sprite = currentTwoHanded.mkStatsPerLevel[currentTwoHanded.GetWeaponMK(currentTwoHanded.weaponLevel)].mkWeaponSprite;
 
@@ -468,7 +468,7 @@ public class GameManager : MonoBehaviour
         currentMelee.weaponLevel = PlayerPrefs.GetInt(currentMelee.name + "LVL");
         currentMelee.LoadCurrentSkin();
 
-        meleeCollider = currentMelee.mkStatsPerLevel[currentMelee.GetWeaponMK(currentMelee.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>() as Collider2D;
+        meleeCollider = currentMelee.mkStatsPerLevel[currentMelee.GetWeaponMK(currentMelee.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>();
         meleeTrail = currentMelee.mkStatsPerLevel[currentMelee.GetWeaponMK(currentMelee.weaponLevel)].mkWeaponSkin.swordTrail;
 
         currentPlayerChar.GetComponent<Player>().backMelee.sprite = currentMelee.mkStatsPerLevel[currentMelee.GetWeaponMK(currentMelee.weaponLevel)].mkWeaponSprite;
@@ -515,7 +515,7 @@ public class GameManager : MonoBehaviour
         currentOneHanded.Setup(PlayerPrefs.GetInt(currentOneHanded.name + "LVL"));
         currentOneHanded.LoadCurrentSkin();
 
-        oneHandedCollider = currentOneHanded.mkStatsPerLevel[currentOneHanded.GetWeaponMK(currentOneHanded.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>() as Collider2D;
+        oneHandedCollider = currentOneHanded.mkStatsPerLevel[currentOneHanded.GetWeaponMK(currentOneHanded.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>();
 
         currentPlayerChar.GetComponent<Player>().backOneHanded.sprite = currentOneHanded.mkStatsPerLevel[currentOneHanded.GetWeaponMK(currentOneHanded.weaponLevel)].mkWeaponSprite;
 
@@ -559,7 +559,7 @@ public class GameManager : MonoBehaviour
         currentTwoHanded.Setup(PlayerPrefs.GetInt(currentTwoHanded.name + "LVL"));
         currentTwoHanded.LoadCurrentSkin();
 
-        twoHandedCollider = currentTwoHanded.mkStatsPerLevel[currentTwoHanded.GetWeaponMK(currentTwoHanded.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>() as Collider2D;
+        twoHandedCollider = currentTwoHanded.mkStatsPerLevel[currentTwoHanded.GetWeaponMK(currentTwoHanded.weaponLevel)].mkWeaponSkin.GetComponent<Collider2D>();
 
         currentPlayerChar.GetComponent<Player>().backTwoHanded.sprite = currentTwoHanded.mkStatsPerLevel[currentTwoHanded.GetWeaponMK(currentTwoHanded.weaponLevel)].mkWeaponSprite;
 

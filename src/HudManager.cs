@@ -158,28 +158,20 @@ public class HudManager : MonoBehaviour
 	//used in update to control weapon bars as they all share similar mechanics
 	void weaponHudVariableControl(WEAPONTYPE _weaponType)
 	{
-		UI2DSprite ico = null;
 		UILabel mag = null;
-		int xpMax = 100;
 		Weapon weapon = null;
 
 		// Melee leaves mag null, so only ranged weapons update an ammo label.
 		switch(_weaponType) {
 		case WEAPONTYPE.melee:
-				ico = meleeWeaponIcon;
-				xpMax = maxMeleeXPBarWidth;
 				weapon = gameManager.currentMelee;
 			break;
 		case WEAPONTYPE.oneHanded:
-			ico = oneHandedWeaponIcon;
 			mag = oneHandedMagazineText;
-			xpMax = maxOHXPBarWidth;
 			weapon = gameManager.currentOneHanded;
 			break;
 		case WEAPONTYPE.twoHanded:
-			ico = twoHandedWeaponIcon;
 			mag = twoHandedMagazineText;
-			xpMax = maxTWXPBarWidth;
 			weapon = gameManager.currentTwoHanded;
 			break;
 		}

@@ -62,7 +62,7 @@ public class NextLevelTrigger : MonoBehaviour {
                 GiveKey();
             }
             // Unlocks the destination for LevelLoadDoor, which treats any value above 0 as open.
-            PlayerPrefs.SetInt(destinationMissionNumber.ToString(), 1);
+            PlayerPrefs.SetInt(destinationMissionNumber, 1);
 
             GameObject.FindWithTag("GameController").GetComponent<GameManager>().SaveGame();
             gameManager.hudManager.missionFade.PlayReverse();
@@ -96,7 +96,7 @@ public class NextLevelTrigger : MonoBehaviour {
                 {
                     // Shows only the last character of the destination, so "12" gives "Teleport to
                     // mission 2".
-                    _teleport = "Teleport to mission " + destinationMissionNumber.ToString().Substring(destinationMissionNumber.ToString().Length - 1);
+                    _teleport = "Teleport to mission " + destinationMissionNumber.Substring(destinationMissionNumber.Length - 1);
                 }
                 gameManager.useGUI.SetTarget(useGuiTarget, null, _teleport, TEXTCOLOR.active);
             }

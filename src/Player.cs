@@ -269,15 +269,15 @@ public class Player : MonoBehaviour
         {
             if (InputManager.buttonsPressed[Buttons.movement])
             {
-                anim.SetFloat(hash.speedFloat, Mathf.Abs((float)horizontalAxis), speedDampTime, Time.deltaTime);
-                transform.position = new Vector3(transform.position.x + hSpeed * Time.deltaTime * (float)horizontalAxis, transform.position.y, transform.position.z);
+                anim.SetFloat(hash.speedFloat, Mathf.Abs(horizontalAxis), speedDampTime, Time.deltaTime);
+                transform.position = new Vector3(transform.position.x + hSpeed * Time.deltaTime * horizontalAxis, transform.position.y, transform.position.z);
                 if (dir == DIRECTION.left)
                 {
-                    anim.SetFloat(hash.directionFloat, (float)horizontalAxis * -1, speedDampTime, Time.deltaTime);
+                    anim.SetFloat(hash.directionFloat, horizontalAxis * -1, speedDampTime, Time.deltaTime);
                 }
                 if (dir == DIRECTION.right)
                 {
-                    anim.SetFloat(hash.directionFloat, (float)horizontalAxis, speedDampTime, Time.deltaTime);
+                    anim.SetFloat(hash.directionFloat, horizontalAxis, speedDampTime, Time.deltaTime);
                 }
             }
             else
@@ -315,19 +315,19 @@ public class Player : MonoBehaviour
     {
         if (move)
         {
-            anim.SetFloat(hash.speedFloat, Mathf.Abs((float)horizontalAxis), speedDampTime, Time.deltaTime);
+            anim.SetFloat(hash.speedFloat, Mathf.Abs(horizontalAxis), speedDampTime, Time.deltaTime);
             if (dir == DIRECTION.left)
             {
-                anim.SetFloat(hash.directionFloat, (float)horizontalAxis * -1, speedDampTime, Time.deltaTime);
+                anim.SetFloat(hash.directionFloat, horizontalAxis * -1, speedDampTime, Time.deltaTime);
                 // Facing left, the adjustment is subtracted, so a negative recoil value pushes the
                 // player right. Facing right, it is added. In both cases the push is against the
                 // facing direction first.
-                rigidbody2D.velocity = new Vector2(hSpeedG * (float)horizontalAxis - kickbackAdjustment_move, rigidbody2D.velocity.y);
+                rigidbody2D.velocity = new Vector2(hSpeedG * horizontalAxis - kickbackAdjustment_move, rigidbody2D.velocity.y);
             }
             if (dir == DIRECTION.right)
             {
-                anim.SetFloat(hash.directionFloat, (float)horizontalAxis, speedDampTime, Time.deltaTime);
-                rigidbody2D.velocity = new Vector2(hSpeedG * (float)horizontalAxis + kickbackAdjustment_move, rigidbody2D.velocity.y);
+                anim.SetFloat(hash.directionFloat, horizontalAxis, speedDampTime, Time.deltaTime);
+                rigidbody2D.velocity = new Vector2(hSpeedG * horizontalAxis + kickbackAdjustment_move, rigidbody2D.velocity.y);
             }
         }
         else
@@ -644,7 +644,7 @@ public class Player : MonoBehaviour
                 gameManager.cameraGame.GetComponent<CameraShake>().areWeMeleeShakin = false;
                 // The random index is 0 to 2, and it also indexes meleeAnimsSlomos, so that array
                 // needs at least three entries.
-                int _randomInt = Mathf.RoundToInt((float)(Random.Range(0, 3)));
+                int _randomInt = Random.Range(0, 3);
                 anim.SetInteger(hash.meleeRandomInt, _randomInt);
                 anim.SetTrigger(hash.meleeTrigger);
                 gameManager.currentMelee.reset();
@@ -658,7 +658,7 @@ public class Player : MonoBehaviour
 
     public void MeleeColliderControl(float _freezeScale, float _freezeDuration, float _Delay)
     {
-        Collider2D[] _hitCollider = Physics2D.OverlapAreaAll(meleePoint1.position, meleePoint2.position, ((int)gameManager.currentMelee.collisionLayers));
+        Collider2D[] _hitCollider = Physics2D.OverlapAreaAll(meleePoint1.position, meleePoint2.position, gameManager.currentMelee.collisionLayers);
         // Slow motion starts at most once per swing, however many colliders are hit.
         bool slowMotionStarted = false;
         for (int i = 0; i < _hitCollider.Length; i++)
@@ -837,7 +837,7 @@ public class Player : MonoBehaviour
         // rate.
         if (_timer >= 0)
         {
-            _timer -= 1 * Time.deltaTime;
+            _timer -= Time.deltaTime;
         }
         else if (_timer < 0)
         {

@@ -101,7 +101,7 @@ public class Ranged : Weapon
 			Enemy enemy = _Other.GetComponent<Enemy>();
 			
 			// Enemies take a fifth of the level damage, rounded down: 23 gives 4.
-			enemy.CQCHURT(Mathf.FloorToInt(GetDamage() / 5),0);
+			enemy.CQCHURT(GetDamage() / 5,0);
 			gameManager.hudManager.ShowEnemyBar(enemy);
 
 			// Turning off the skin's collider stops further hits until it is enabled again.

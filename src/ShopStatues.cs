@@ -90,7 +90,7 @@ public class ShopStatues : MonoBehaviour
             // Every branches.Length levels form one tier, and the last bulb of a tier stays on
             // that tier. With 3 branches, level 2 gives (3)/3=1, minus 1 = tier 0, so all 3 bulbs
             // light. Level 3 gives 4/3=1, so tier 1 with 1 bulb.
-            this.pedestalLevel = Mathf.FloorToInt((this.statLevel+ 1) / branches.Length);
+            this.pedestalLevel = (this.statLevel+ 1) / branches.Length;
 
             //special case for pedestall level
             if ((this.statLevel + 1) % branches.Length == 0)

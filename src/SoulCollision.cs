@@ -47,7 +47,7 @@ public class SoulCollision : MonoBehaviour
 
         while(_timer > 0)
         {
-            _timer -= 1f * Time.deltaTime;
+            _timer -= Time.deltaTime;
             if(_timer <= 0)
             {
                 DisableCollider();

@@ -27,8 +27,6 @@ public class SoulSpawner : MonoBehaviour
         int extraSouls = _ammount * Random.Range(0, _randomPercent) / 100;
         int totalSouls = _ammount + extraSouls;
 
-        int ammounts = 0;
-
         // Value per soul grows with the total, so at most 10 main souls spawn. For example, 37
         // gives seven worth 5 each.
         if(totalSouls <= 10)

@@ -90,11 +90,11 @@ public class SoulStoneRegen : SoulStone
 		float percentGained = minutesPassed * 100.0f / minutesToRegrow;	// how much percent should have passed based on passed minutes and how much minutes it should take to refill.	
 		// Example: 10 max health, 60 minutes to regrow, 30 minutes passed and 3 saved gives 50%
 		// gained, so 3 + 5 = 8.
-		float healthGained = savedHealth + ((float)health * percentGained) / 100.0f;
+		float healthGained = savedHealth + (health * percentGained) / 100.0f;
 
 		//don't exceed max health
-		if (healthGained > (float)health)
-			healthGained = (float)health;
+		if (healthGained > health)
+			healthGained = health;
 
 		// The value is capped at max health, then floored, so a partial point is lost until the
 		// next full one.
@@ -105,7 +105,7 @@ public class SoulStoneRegen : SoulStone
 	void SaveSoulStone(int _health)
 	{
 		PlayerPrefs.SetString (timeString, DateTime.UtcNow.ToString (CultureInfo.InvariantCulture));
-		PlayerPrefs.SetInt (healthString, currentHealth);
+		PlayerPrefs.SetInt (healthString, _health);
 	}
 	
 	//spawn souls and die

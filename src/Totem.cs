@@ -158,7 +158,7 @@ public class Totem : MonoBehaviour
             // Tier maths: level+1 divided by branches.Length. When it divides exactly, the last
             // bulb of the lower tier is still used. With 4 branches, level 3 gives 4/4=1, minus 1
             // = tier 0 with all 4 bulbs.
-            this.pedestalLevel = Mathf.FloorToInt((this.statLevel + 1) / branches.Length);
+            this.pedestalLevel = (this.statLevel + 1) / branches.Length;
 
             //special case for pedestall level
             if ((this.statLevel + 1) % branches.Length == 0)

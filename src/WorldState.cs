@@ -33,13 +33,9 @@ public class WorldState : MonoBehaviour
 
 	public int GetWorldCompletionLevel()
 	{
-		int tmpWorld = 0;
-
 		// worldCompletionLevel 1 with a world value of 2 gives 2.
-		tmpWorld = worldCompletionLevel + (int)GameManager.get.world - 1;
-
 		// note that world 1 has the value 1 so we don't need +1
-		return tmpWorld;
+		return worldCompletionLevel + (int)GameManager.get.world - 1;
 	}
 
 	public void UpgradeWorld()
