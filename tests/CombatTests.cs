@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3 to 9: input, hero movement, melee, guns, close combat, enemies and the boss.</summary>
+/// <summary>Input, hero movement, melee, guns, close combat, enemies and the boss.</summary>
 public class CombatTests
 {
 	static T Place<T>(string name, float x) where T : Component
@@ -22,7 +22,7 @@ public class CombatTests
 		return top;
 	}
 
-	// ---------------------------------------------------------------- job 3: input
+	// ---------------------------------------------------------------- input
 
 	[Fact]
 	public void KeysAndTouchesOnTheJoystickDriveTheHero()
@@ -78,7 +78,7 @@ public class CombatTests
 		Assert.Equal(x, Hero.x, 1);
 	}
 
-	// ---------------------------------------------------------------- job 4: hero movement
+	// ---------------------------------------------------------------- hero movement
 
 	[Fact]
 	public void HeroRunsTurnsStopsAtTheWallAndJumpsSmallOrBig()
@@ -125,7 +125,7 @@ public class CombatTests
 		Assert.Equal(8f, Play.Hero.hSpeedG);
 	}
 
-	// ---------------------------------------------------------------- job 5: melee
+	// ---------------------------------------------------------------- melee
 
 	[Fact]
 	public void MeleeSwingHitsTheZombieInFrontShakesAndSlowsTime()
@@ -177,7 +177,7 @@ public class CombatTests
 		Assert.Equal(60, armoured.currentHealth);
 	}
 
-	// ---------------------------------------------------------------- job 6: guns
+	// ---------------------------------------------------------------- guns
 
 	[Fact]
 	public void OneAndTwoHandedGunsFireAndSwitchTheModeAndItsCameraLayer()
@@ -251,7 +251,7 @@ public class CombatTests
 		Assert.Equal(LayerMask.NameToLayer("EnemyStunned"), first.gameObject.layer);
 	}
 
-	// ---------------------------------------------------------------- job 7: close combat
+	// ---------------------------------------------------------------- close combat
 
 	[Fact]
 	public void AnEnemyOnTheCloseCombatLineTurnsAShotIntoAHitThatMayStun()
@@ -275,7 +275,7 @@ public class CombatTests
 		Assert.Equal(28, z.currentArmor);
 	}
 
-	// ---------------------------------------------------------------- job 8: enemies
+	// ---------------------------------------------------------------- enemies
 
 	[Fact]
 	public void TheZombieSeesChasesAndBitesTheHero()
@@ -384,7 +384,7 @@ public class CombatTests
 		Assert.False(d.GetComponent<Collider2D>().enabled);		// hidden until he comes out
 	}
 
-	// ---------------------------------------------------------------- job 9: bosses
+	// ---------------------------------------------------------------- bosses
 
 	[Fact]
 	public void TheBossWakesFightsDiesAndHisDoorLeadsOn()

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 (survival), 15 (HUD), 18 (cameras) and 19 (utilities).</summary>
+/// <summary>Survival, the HUD, the cameras and the utilities.</summary>
 public class HudAndCameraTests
 {
 	static int BaseHealth() { return Play.Field<int>(Play.Find<SurvivalBase>("SurvivalBase"), "currentHealth"); }

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: souls, health souls and the breakables of mission 1001.</summary>
+/// <summary>Souls, health souls and the breakables of mission 1001.</summary>
 public class SoulAndBreakableTests
 {
 	[Fact]
@@ -132,7 +132,7 @@ public class SoulAndBreakableTests
 	}
 }
 
-/// <summary>Job 12: the shop at the statue, its rows and purchases, the statues and the totem.</summary>
+/// <summary>The shop at the statue, its rows and purchases, the statues and the totem.</summary>
 public class ShopTests
 {
 	static ShopSetUpWeaponTemplate[] Rows()
@@ -230,7 +230,7 @@ public class ShopTests
 	}
 }
 
-/// <summary>Job 13: mission doors, the level end, keys, teleport doors, the world door and world upgrades.</summary>
+/// <summary>Mission doors, the level end, keys, teleport doors, the world door and world upgrades.</summary>
 public class DoorTests
 {
 	[Fact]
@@ -304,7 +304,7 @@ public class DoorTests
 	}
 }
 
-/// <summary>Job 16: the NGUI menu buttons.</summary>
+/// <summary>The NGUI menu buttons.</summary>
 public class MenuTests
 {
 	[Fact]
@@ -343,7 +343,7 @@ public class MenuTests
 	}
 }
 
-/// <summary>Job 17: the hero's death, the game-over menu, restart, main menu and the safe house.</summary>
+/// <summary>The hero's death, the game-over menu, restart, main menu and the safe house.</summary>
 public class DeathTests
 {
 	[Fact]
@@ -384,7 +384,7 @@ public class DeathTests
 	}
 }
 
-/// <summary>Job 20: the saves across a restart of the program.</summary>
+/// <summary>The saves across a restart of the program.</summary>
 public class SaveTests
 {
 	[Fact]

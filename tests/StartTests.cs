@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 and 2: the boot level and the start of a playable level.</summary>
+/// <summary>The boot level and the start of a playable level.</summary>
 public class StartTests
 {
 	[Fact]
