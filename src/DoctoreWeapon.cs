@@ -64,7 +64,7 @@ public class DoctoreWeapon : Ranged
         //get the projectile
         Projectile projectileScript = bullet.GetComponent<Projectile>();
         // Each bullet takes this weapon's current level damage when it spawns.
-        projectileScript.AppendWeaponBaseDamage(this.GetDamage());
+        projectileScript.SetWeaponBaseDamage(this.GetDamage());
         projectileScript.parentWeapon = this;
 
     } //SpawnBullet()

@@ -911,12 +911,12 @@ public class Player : MonoBehaviour
     public void Death()
     {
         anim.SetTrigger(hash.deathTrigger);
-        // Passing false disables every control. LockControls sets each flag to the argument.
-        LockControls(false);
+        // Passing false disables every control.
+        SetControls(false);
         gameManager.SaveGame();
         StartCoroutine(gameManager.GameOverScreen(2));
     }
-    public void LockControls(bool _enabled)
+    public void SetControls(bool _enabled)
     {
         PlayerControls[Controls.jump] = _enabled;
         PlayerControls[Controls.movement] = _enabled;

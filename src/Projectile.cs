@@ -360,10 +360,9 @@ public class Projectile : MonoBehaviour
         Destroy(this.gameObject);
     }
 
-    //set the appending damage for level up from weapon
-    public void AppendWeaponBaseDamage(int _damage)
+    //set the damage for level up from weapon
+    public void SetWeaponBaseDamage(int _damage)
     {
-        // This replaces bulletDamage rather than adding to it.
         this.bulletDamage = _damage;
     }
 

@@ -89,7 +89,7 @@ public class Ranged : Weapon
 			// DIRECTION has only left and right, so one branch above has set the projectile.
 			Projectile tempProjectileScript = tempProjectile.GetComponent<Projectile>();
 
-			tempProjectileScript.AppendWeaponBaseDamage(GetDamage());
+			tempProjectileScript.SetWeaponBaseDamage(GetDamage());
 
 			tempProjectileScript.parentWeapon = this;
 		
