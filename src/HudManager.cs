@@ -51,9 +51,6 @@ public class HudManager : MonoBehaviour
 	//used for calculating bar width
 	int maxHealthWidth;									// how wide was the health bar when it was full (needed to be set for hp bar to be able to resize).
 	int maxReloadBarWidth;								// how wide was the reload bar when it was full (needed to be set for reload bar to be resized).
-	int maxOHXPBarWidth;								// how wide was the one handed xp bar when it was full (needed for xp bar for one handed weapon to be able to resize).
-	int maxTWXPBarWidth;								// how wide was the two handed xp bar when it was full (needed for xp bar for two handed weapon to be able to resize).
-	int maxMeleeXPBarWidth;								// how wide was the melee weapon bar when it was full (needed for xp bar for melee weapon to be able to resize).
 	Player player;										// player instance.
 	GameManager gameManager;							// gamemanager instance.
 	int maxEnemyBarHealthWidth;							// how wide was the enemy bar's health bar when it was full (needed so we can resize it during game).
